@@ -1,0 +1,84 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Networking;
+
+public class DownloadingAssetBundle : MonoBehaviour
+{
+	public static DownloadingAssetBundle instance;
+
+	public int version = 1;
+	AssetBundle assetBundle;
+
+	public string blackjackScene;
+	public bool isSceneDownloaded;
+	WWW bundleWWW;
+	void Start()
+	{
+		instance = this;
+		
+		StartCoroutine(StartDownloadingAssetBundle());
+	}
+
+	void Update()
+	{
+	}
+
+	IEnumerator StartDownloadingAssetBundle()
+	{
+		while(!Caching.ready)
+			yield return null;
+
+		//Android
+		string url = "http://bundles.example/BaccartBundle/Android/2/blackjackgamescene";
+		bundleWWW = WWW.LoadFromCacheOrDownload(url, version);
+		yield return bundleWWW;
+		
+		assetBundle = bundleWWW.assetBundle;
+
+		Debug.Log("Downloading Scene.......");
+
+		if(assetBundle != null && assetBundle.isStreamedSceneAssetBundle)
+		{
+			string[] sceneNames = assetBundle.GetAllScenePaths();
+			if(System.IO.Path.GetFileNameWithoutExtension(sceneNames[0]) == "BlackJack")
+			{
+				Debug.Log("Loading Scene");
+				blackjackScene = System.IO.Path.GetFileNameWithoutExtension(sceneNames[0]);
+				Debug.Log("Scene Name:" + blackjackScene);
+				isSceneDownloaded = true;
+			}
+			else
+			{
+				Debug.Log("Version Not Matched or Failed to Download Assets/Scene...");
+			}
+			
+		}
+	}
+
+	IEnumerator DwnldAssetBundle()
+    {
+		string url = "http://192.168.0.8/BaccartBundle/Android/2/blackjackgamescene";
+
+		UnityWebRequest req = UnityWebRequest.GetAssetBundle(url);
+		yield return req.SendWebRequest();
+		Debug.Log("Scene Downloading.....");
+
+		AssetBundle bundle = DownloadHandlerAssetBundle.GetContent(req);
+		 if(bundle.isStreamedSceneAssetBundle)
+		{
+			string[] sceneNames = bundle.GetAllScenePaths();
+			for(int i=0; i< sceneNames.Length; i++)
+			{
+				if(System.IO.Path.GetFileNameWithoutExtension(sceneNames[i]) == "Baccart")
+				{
+					Debug.Log("Scene Downloaded......Loading Scene");
+					blackjackScene = System.IO.Path.GetFileNameWithoutExtension(sceneNames[i]);
+					isSceneDownloaded = true;
+				}
+			}
+
+		}
+		}
+
+}

@@ -1,0 +1,55 @@
+using System.Collections;
+using System.Collections.Generic;
+using Interpolate;
+using UnityEngine;
+
+public class Fruit_anim_Script : MonoBehaviour
+{	
+	Eulers rotate;
+	Scale scale;
+	public GameObject target;
+	public Vector3 From;
+	public Vector3 to;
+	public float duration;
+	public Scope scope;
+	float time=0;
+
+	void Start () {		
+		// Started by name so StopCoroutine("animate_fruit") can stop it.
+		StartCoroutine("animate_fruit");
+	}
+
+	void Update () {
+	}
+
+	IEnumerator animate_fruit()
+	{
+		// Any scope other than Eulers or Scale ends the coroutine at once.
+		switch (scope) {
+		case Scope.Eulers:
+			while (time <= duration) {			
+			time += Time.deltaTime;
+			rotate = new Eulers (target.transform, From, to, duration, false);			
+					yield return new WaitForSeconds (0.2f);
+			rotate = new Eulers (target.transform, to, From, duration, false);			
+			}
+			yield break;
+		case Scope.Scale:
+			while (time <= duration) {			
+				time += Time.deltaTime;
+				scale = new Scale (target.transform, From, to, duration);
+				yield return new WaitForSeconds (0.2f);
+				scale = new Scale (target.transform, to, From, duration);
+			}
+			yield break;
+		}
+	
+	}
+
+	  /// <summary>
+	  /// The Inspector saves these as 0 and 1, so renumbering changes saved settings.
+	  /// </summary>
+	  public enum Scope  {
+	  	Eulers = 0,Scale = 1,  	
+  	}
+}

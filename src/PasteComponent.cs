@@ -1,0 +1,16 @@
+using UnityEngine;
+
+#if UNITY_EDITOR
+using UnityEditorInternal;
+#endif
+
+
+public class PasteComponent : MonoBehaviour
+{
+    public Component refComponent;
+    public Component[] targetComponents;
+
+    public void Paste()
+    {
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class jackPot_scroll : MonoBehaviour
+{
+    public GameObject jackpotRowAnim;
+    public GameObject JackPottext;
+    public Text[] jackpotValues;
+    public Image[] jackyImages;
+    // Start is called before the first frame update
+    void OnEnable()
+    {
+        
+    }
+
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    /// <summary>
+    /// Shows the image after time seconds.
+    /// </summary>
+    IEnumerator delay_induce(float time, Image img)
+    {
+        yield return new WaitForSeconds(time);
+        img.enabled = true;
+    }
+    /// <summary>
+    /// After time seconds, swaps the row animation for the jackpot text.
+    /// </summary>
+    IEnumerator fillJackyValues(float time)
+    {
+        yield return new WaitForSeconds(time);
+        jackpotRowAnim.SetActive(false);
+        JackPottext.SetActive(true);
+
+    }
+}
