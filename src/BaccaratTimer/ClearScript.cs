@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Delayed;
 using BaccaratTimer;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;

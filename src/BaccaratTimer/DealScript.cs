@@ -1,5 +1,4 @@
 using UnityEngine;
-using Delayed;
 using Sfs2X.Entities.Data;
 using Sfs2X.Entities;
 
