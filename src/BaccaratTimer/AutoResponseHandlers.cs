@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
-using Interpolate = DigitalRuby.Tween.Interpolate;
 
 namespace BaccaratTimer
 {

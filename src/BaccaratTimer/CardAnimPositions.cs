@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DigitalRuby.Tween;
-using Interpolate = DigitalRuby.Tween.Interpolate;
 
 
 namespace BaccaratTimer {
