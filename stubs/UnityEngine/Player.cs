@@ -13,8 +13,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<(float at, Action action)> timers = new List<(float, Action)>();
         static int building;
-        static string pendingScene;
-        static AsyncOperation pendingOperation;
+        static readonly List<(string name, AsyncOperation op)> pending = new List<(string, AsyncOperation)>();
         public static bool quit;
         /// <summary>Builders of the scenes, by name, in build order; the host registers them.</summary>
         public static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
@@ -264,7 +263,9 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (!mb.destroyed && mb.started && mb.enabledCalled) Call(mb, "LateUpdate");
-            if (pendingScene != null) LoadNow();
+            // Loads go in order; one held back (allowSceneActivation false) stalls those after it, as in Unity.
+            if (pending.Count > 0 && (pending[0].op == null || pending[0].op.allowSceneActivation)) LoadNow();
+            else if (pending.Count > 0) pending[0].op.progress = 0.9f;
         }
 
         /// <summary>Runs frames of 1/30 s for the given game time.</summary>
@@ -273,18 +274,12 @@ namespace UnityEngine
             for (float t = 0; t < seconds - 1e-4f && !quit; t += 1f / 30f) Frame(1f / 30f);
         }
 
-        internal static void LoadScene(string name, AsyncOperation op)
-        {
-            pendingScene = name;
-            pendingOperation = op;
-        }
+        internal static void LoadScene(string name, AsyncOperation op) => pending.Add((name, op));
         /// <summary>Loads a scene now: the current scene's objects go, except those kept with DontDestroyOnLoad.</summary>
         public static void LoadNow(string name = null)
         {
-            name = name ?? pendingScene;
-            AsyncOperation op = pendingOperation;
-            pendingScene = null;
-            pendingOperation = null;
+            AsyncOperation op = null;
+            if (name == null) { (name, op) = pending[0]; pending.RemoveAt(0); }
             var scene = scenes.FirstOrDefault(s => s.name == name);
             if (scene.build == null) { Debug.LogError("Scene '" + name + "' couldn't be loaded"); return; }
             foreach (GameObject root in roots.ToArray()) if (!root.keep) Destroy(root);
@@ -307,7 +302,7 @@ namespace UnityEngine
             roots.Clear();
             behaviours.Clear();
             timers.Clear();
-            pendingScene = null;
+            pending.Clear();
             quit = false;
             activeScene = "";
             Time.time = 0f;
