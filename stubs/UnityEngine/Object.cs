@@ -25,7 +25,7 @@ namespace UnityEngine
         {
             if (IsNull(o)) return;
             if (t > 0f) { Player.After(t, () => Destroy(o)); return; }
-            Player.Destroy(o);
+            Player.DestroyAtFrameEnd(o);
         }
         public static void DestroyImmediate(Object o, bool allowDestroyingAssets = false) => Player.Destroy(o);
         public static void DontDestroyOnLoad(Object o)

@@ -97,6 +97,19 @@ namespace UnityEngine
             foreach (Transform c in go.transform.children.ToArray()) Refresh(c.gameObject);
         }
 
+        static readonly List<Object> doomed = new List<Object>();
+        /// <summary>Object.Destroy: the object goes at the end of the frame, as in Unity.</summary>
+        internal static void DestroyAtFrameEnd(Object o) { if (!doomed.Contains(o)) doomed.Add(o); }
+        static void DestroyDoomed()
+        {
+            while (doomed.Count > 0)
+            {
+                Object o = doomed[0];
+                doomed.RemoveAt(0);
+                Destroy(o);
+            }
+        }
+
         internal static void Destroy(Object o)
         {
             if (o == null) return;
@@ -263,6 +276,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (!mb.destroyed && mb.started && mb.enabledCalled) Call(mb, "LateUpdate");
+            DestroyDoomed();
             // Loads go in order; one held back (allowSceneActivation false) stalls those after it, as in Unity.
             if (pending.Count > 0 && (pending[0].op == null || pending[0].op.allowSceneActivation)) LoadNow();
             else if (pending.Count > 0) pending[0].op.progress = 0.9f;
@@ -282,6 +296,7 @@ namespace UnityEngine
             if (name == null) { (name, op) = pending[0]; pending.RemoveAt(0); }
             var scene = scenes.FirstOrDefault(s => s.name == name);
             if (scene.build == null) { Debug.LogError("Scene '" + name + "' couldn't be loaded"); return; }
+            DestroyDoomed();
             foreach (GameObject root in roots.ToArray()) if (!root.keep) Destroy(root);
             activeScene = name;
             Debug.Log("[scene] " + name);
@@ -303,6 +318,7 @@ namespace UnityEngine
             behaviours.Clear();
             timers.Clear();
             pending.Clear();
+            doomed.Clear();
             quit = false;
             activeScene = "";
             Time.time = 0f;
