@@ -9,7 +9,7 @@ namespace Baccarat
     {
         /// <summary>
         /// Sends a deal request only when the combined bet is within the table limits. Out of
-        /// range, it returns without calling either callback.
+        /// range, it sends nothing and calls onFailure.
         /// </summary>
         public static void Dealhandler(double playerBet, double bankerBet, double tieBet, int userId, int clientId, int gameId,string userName, Action<SFSObject, Sfs2X.Entities.Room> onSuccess, Action<string> onFailure)
         {
@@ -20,6 +20,7 @@ namespace Baccarat
             if(total < backendData.minBet  || total > backendData.maxBet)
             {
                 Debug.Log("Yu CAnt Place Bet");
+                onFailure("The play total must be between " + backendData.minBet + " and " + backendData.maxBet + ".");
                 return;
             }
 

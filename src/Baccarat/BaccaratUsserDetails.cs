@@ -17,11 +17,14 @@ namespace Baccarat
         public static int _userId;
 
         // Use this for initialization
-        void Start() {
+        // The requests wait until the game zone is joined: sent before, they would reach the
+        // zone being left.
+        System.Collections.IEnumerator Start() {
 
-            // No callbacks are passed here, so the user details response is not handled by this
-            // call.
-            BaccaratHandlers.GetUserDetailsHandler(UserStatics.username.Value, null, null);
+            while (SFS.currentZone != GameStatics.BaccaratZone)
+                yield return null;
+            // The user details response fills the profile and the balance (onSuccess).
+            BaccaratHandlers.GetUserDetailsHandler(UserStatics.username.Value, onSuccess, null);
             _userId = UserStatics.userId.Value;
 
             BaccaratHandlers.BetInfoHandler(onMinSuccess,onMinFail);

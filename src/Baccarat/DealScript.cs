@@ -75,8 +75,8 @@ namespace Baccarat
 
 
 
-            // If any required field is empty, the method returns before the animation, so bets are
-            // neither saved nor cleared.
+            // If any required field is empty, the deal has failed: the method returns before the
+            // animation, so bets are neither saved nor cleared, and the table opens again.
             if (!String.IsNullOrEmpty(backendData.playerCardIndex))
             {
                 GameUI.PlayerCardIndex = backendData.playerCardIndex.Split(',');
@@ -90,6 +90,7 @@ namespace Baccarat
             else
             {
                 Debug.Log(" backendData.playerCardIndex => " + backendData.playerCardIndex);
+                DealOnFail("The deal failed, please try again.");
                 return;
             }
             if (!String.IsNullOrEmpty(backendData.bankerCardIndex))
@@ -106,6 +107,7 @@ namespace Baccarat
             else
             {
                 Debug.Log("backendData.bankerCardIndex = > " + backendData.bankerCardIndex);
+                DealOnFail("The deal failed, please try again.");
                 return;
             }
 
@@ -116,6 +118,7 @@ namespace Baccarat
             else
             {
                 Debug.Log("backendData.gameWin = > " + backendData.gameWin);
+                DealOnFail("The deal failed, please try again.");
                 return;
             }
 
@@ -134,9 +137,22 @@ namespace Baccarat
 
         }
 
+        /// <summary>
+        /// No deal took place: the chips stay on the table, which is open for betting again.
+        /// </summary>
         void DealOnFail(string error)
         {
             Debug.Log(error);
+            GameUI._GameUIInstance.allowCoinInstance = true;
+            GameUI._GameUIInstance.timeStamp = true;
+            GameUI._GameUIInstance.infoPanelAllowed = true;
+            GameUI._GameUIInstance.redInfo.SetActive(false);
+            GameUI._GameUIInstance.redSound.SetActive(false);
+            GameUI._GameUIInstance.setMaskDisable();
+            GameUI._GameUIInstance.ActivateObjects();
+            GameUI._GameUIInstance.alertPanel.SetActive(true);
+            GameUI._GameUIInstance.alertPanelText1.text = error;
+            GameUI._GameUIInstance.alertPanelText2.text = "";
         }
 
 
