@@ -330,6 +330,7 @@ namespace BaccaratTimer
 
         public void exit()
         {
+            GameClock.RemoveAllEvents();
             SceneManager.LoadSceneAsync("Lobby");
         }
 

@@ -68,12 +68,12 @@ namespace BaccaratTimer
             LoadingIndicator.StaticInstance.AddProccess("reCon_g", "Reconnecting...");
             // Waits 5 seconds, then reconnects and logs in again with an empty password. Any
             // failure calls this method again, so retries keep going every 5 seconds until one
-            // succeeds. Login uses BaccaratZone, not the BaccaratTimerZone joined at start.
+            // succeeds. Login goes back to the BaccaratTimerZone joined at start.
             new Delayed.Action(() => 
             {
                 SFS.Connect(() =>
                 {
-                    SFS.Login(UserStatics.username.Value, string.Empty, GameStatics.BaccaratZone, () =>
+                    SFS.Login(UserStatics.username.Value, string.Empty, GameStatics.BaccaratTimerZone, () =>
                     {
                         LoadingIndicator.StaticInstance.RemoveProccess("reCon_g");
                         if (Connected != null)

@@ -27,7 +27,7 @@ namespace UnityEngine
             if (t > 0f) { Player.After(t, () => Destroy(o)); return; }
             Player.Destroy(o);
         }
-        public static void DestroyImmediate(Object o, bool allowDestroyingAssets = false) => Player.Destroy(o);
+        public static void DestroyImmediate(Object o, bool allowDestroyingAssets = false) => Player.Destroy(o, true);
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject go = o as GameObject ?? (o as Component)?.gameObject;

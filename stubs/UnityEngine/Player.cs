@@ -12,6 +12,8 @@ namespace UnityEngine
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<(float at, Action action)> timers = new List<(float, Action)>();
+        /// <summary>Destroyed children still under their parent until the frame ends, as in Unity.</summary>
+        static readonly List<Transform> leaving = new List<Transform>();
         static int building;
         static string pendingScene;
         static AsyncOperation pendingOperation;
@@ -98,7 +100,7 @@ namespace UnityEngine
             foreach (Transform c in go.transform.children.ToArray()) Refresh(c.gameObject);
         }
 
-        internal static void Destroy(Object o)
+        internal static void Destroy(Object o, bool now = false)
         {
             if (o == null) return;
             if (o is GameObject go)
@@ -106,7 +108,9 @@ namespace UnityEngine
                 foreach (Transform c in go.transform.children.ToArray()) Destroy(c.gameObject);
                 foreach (Component c in go.components.ToArray()) Destroy(c);
                 go.destroyed = true;
-                if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform); else roots.Remove(go);
+                if (go.transform.parent == null) roots.Remove(go);
+                else if (now) go.transform.parent.children.Remove(go.transform);
+                else leaving.Add(go.transform);
             }
             else if (o is MonoBehaviour mb)
             {
@@ -155,7 +159,7 @@ namespace UnityEngine
                 go.components.Add(cc);
                 map[c] = cc;
             }
-            foreach (Transform child in source.transform.children)
+            foreach (Transform child in source.transform.children.Where(c => !c.gameObject.destroyed))
             {
                 GameObject cg = CopyTree(child.gameObject, map);
                 roots.Remove(cg);
@@ -264,6 +268,8 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (!mb.destroyed && mb.started && mb.enabledCalled) Call(mb, "LateUpdate");
+            foreach (Transform t in leaving) t.parentField?.children.Remove(t);
+            leaving.Clear();
             if (pendingScene != null) LoadNow();
         }
 
@@ -307,6 +313,7 @@ namespace UnityEngine
             roots.Clear();
             behaviours.Clear();
             timers.Clear();
+            leaving.Clear();
             pendingScene = null;
             quit = false;
             activeScene = "";
