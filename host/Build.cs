@@ -32,6 +32,9 @@ public static partial class Host
         return f;
     }
 
+    /// <summary>A blank sprite with a name (art is blank).</summary>
+    public static Sprite Art(string name) => new Sprite { name = name };
+
     /// <summary>A button with a label, joined to the action as the scene joins it.</summary>
     public static Button Btn(string name, GameObject parent, Action onClick = null, bool active = true)
     {

@@ -6,7 +6,6 @@ using UnityEngine.UI;
 
 public static partial class Host
 {
-    static Sprite Art(string name) => new Sprite { name = name };
 
     static Image Pic(string name, GameObject parent, string sprite = null, bool active = true)
     {

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 public static partial class Host
 {
-    static Sprite Art(string name) => new Sprite { name = name };
 
     /// <summary>A tappable object: an Image (the raycast target) and the script that takes the tap.</summary>
     static T Tap<T>(string name, GameObject parent, bool active = true) where T : Component
