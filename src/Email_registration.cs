@@ -23,13 +23,20 @@ public class Email_registration : MonoBehaviour
 
     void OnEnable()
     {
-      
-
+        registrationButton.onClick.AddListener(OnRegistrationClick);
     }
 
     void OnDisable()
     { 
+        registrationButton.onClick.RemoveListener(OnRegistrationClick);
         SFS.ConnectionToServerLost -= OnConnectionLost;
+    }
+
+    void OnRegistrationClick()
+    {
+        SFS.ConnectionToServerLost -= OnConnectionLost;
+        SFS.ConnectionToServerLost += OnConnectionLost;
+        ConnectToInternet();
     }
 
  

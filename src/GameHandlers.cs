@@ -207,6 +207,8 @@ public class GameHandlers
     {
         public static void GetAllGames(Action<SFSObject, Sfs2X.Entities.Room> onSuccess, Action<string> onFailure)
         {
+            SFSObject dataObj = new SFSObject();
+            SFS.CallExtension("GetAllGames", dataObj, SFS.currentRoom, onSuccess, onFailure);
         }
     }
 

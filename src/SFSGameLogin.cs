@@ -53,10 +53,15 @@ public class SFSGameLogin : MonoBehaviour
     }
 
     /// <summary>
-    /// Left empty, so no login request is made and the "login" loading entry stays up.
+    /// Connects, logs in to the login zone and sends the login request with the encrypted password.
     /// </summary>
     void OnPasswordEncrypted(string pass)
     {
+        SFS.Connect(() => SFS.Login(usernameField.text, string.Empty, GameStatics.LoginZone, () =>
+        {
+            GameHandlers.Auth.Login(usernameField.text, pass, OnLogin, OnLoginFail);
+
+        }, OnLoginFail), OnLoginFail);
     }
 
 

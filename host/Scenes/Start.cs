@@ -1,4 +1,4 @@
-// Scene files of the start: Splash and Login.
+// Scene file of the start: Splash.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -25,19 +25,5 @@ public static partial class Host
         Set(splash, "Loaderstatus", Label("Status", loader));
         if (options.Contains("blackjack")) Add<Blackjack_Splash>("BlackjackSplash", canvas);
         else Add<splashLoader>("SplashLoader", canvas).Slidervalue = Add<Slider>("Slider", canvas);
-    }
-
-    [Scene("Login")]
-    static void LoginScene()
-    {
-        GameObject canvas = Obj("Canvas");
-        Common(canvas);
-        GameObject login = Obj("LoginCanvas", canvas);
-        Field("Username", login);
-        Field("Password", login);
-        Label("Alert", login);
-        Obj("EmailRegistrationCanvas", canvas, false);
-        Obj("MobileRegistrationCanvas", canvas, false);
-        Obj("ForgotPasswordCanvas", canvas, false);
     }
 }
