@@ -185,13 +185,4 @@ public static partial class Host
         game.AddComponent<GameplayEventsBaccaratTimer>();
         game.AddComponent<LogOut>();
     }
-
-    /// <summary>key NAME: the key (a KeyCode name, e.g. Escape) is down for the next frame.</summary>
-    [Command("key")]
-    static void PressKey(string name)
-    {
-        KeyCode key = (KeyCode)System.Enum.Parse(typeof(KeyCode), name, true);
-        Input.keysDown.Add(key);
-        Player.After(0f, () => Input.keysDown.Remove(key));
-    }
 }
