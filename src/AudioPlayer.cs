@@ -23,7 +23,12 @@ public class AudioPlayer : MonoBehaviour
         Audios.Clear();
         foreach (AudioSource source in GetComponentsInChildren<AudioSource>(true))
             if (source != musicSource)
+            {
+                // A source the scene gave no clip plays a blank clip named by its key.
+                if (source.clip == null)
+                    source.clip = new AudioClip { name = source.name };
                 Audios[source.name] = source;
+            }
     }
 
     public static void SetFx(bool on)

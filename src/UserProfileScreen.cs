@@ -90,9 +90,9 @@ public class UserProfileScreen : MonoBehaviour
         for (int i = 0; i < balanceTexts.Length; i++)
             balanceTexts[i].text = UserStatics.realMoney.Value.ToString();
 
-        // Left empty, so avatar images are not changed here.
         for (int i = 0; i < avatarImages.Length; i++)
         {
+            avatarImages[i].sprite = UserStatics.avatarSprite.Value;
         }
     }
 

@@ -24,6 +24,8 @@ public class UserProfileSync : MonoBehaviour
 			return;
 		
 		fetching = true;
+		LoadingIndicator.StaticInstance.AddProccess("gProfile", LoadingIndicator.LoadingMessage.HIDDEN);
+		GameHandlers.User.GetUserDetails(OnUpdateBalance, OnUpdateBalanceFail);
     }
 
 	static void OnUpdateBalance(SFSObject dataObj, Sfs2X.Entities.Room room)
