@@ -143,7 +143,7 @@ public class LobbyTests
         EnterLobby("reply GetUserDetails {\"real_money\":100}");
         Play.Do("click Canvas/Header/ChangePassword", "type Canvas/ChangePasswordPanel/OldPassword abcd",
             "type Canvas/ChangePasswordPanel/NewPassword secret1", "type Canvas/ChangePasswordPanel/ConfirmPassword secret1",
-            "click Canvas/ChangePasswordPanel/Change", "web Web_service ENC-OLD", "wait 0.1", "web Web_service ENC-NEW", "wait 0.1");
+            "click Canvas/ChangePasswordPanel/Change", "web password_encryption {\"status\":1,\"password\":\"ENC-OLD\"}", "wait 0.1", "web password_encryption {\"status\":1,\"password\":\"ENC-NEW\"}", "wait 0.1");
         Assert.Contains("abcd", GameServer.WebRequests[0]);
         Assert.Contains("secret1", GameServer.WebRequests[1]);
         Assert.Equal("ENC-OLD", Last("PasswordUpdate").GetUtfString("oldPassword"));

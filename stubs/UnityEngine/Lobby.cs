@@ -1,4 +1,4 @@
-// Stand-in for the engine members the lobby's scripts use: texture pixels, a form POST from a dictionary, JsonUtility.
+// Stand-in for the engine members the lobby's scripts use: a form POST from a dictionary, JsonUtility.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -6,13 +6,6 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public partial class Texture2D
-    {
-        Color[] pixels;
-        public void SetPixel(int x, int y, Color c) => (pixels ??= new Color[width * height])[y * width + x] = c;
-        public void Apply() { }
-    }
-
     /// <summary>Fills the public fields of a new T from a JSON object; a string field takes any JSON value as its text.</summary>
     public static partial class JsonUtility
     {
