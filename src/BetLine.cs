@@ -18,8 +18,7 @@ public class BetLine : MonoBehaviour
 		// Throws KeyNotFoundException if no BetLine for this grid has been enabled yet.
 		var l = collection[s];
 		var p = new List<BetLine>();
-		// The bound i <= maxCount returns up to maxCount + 1 lines.
-		for (int i = 0; i < l.Count && i <= maxCount; i++) {
+		for (int i = 0; i < l.Count && i < maxCount; i++) {
 			p.Add (l[i]);
 		}
 		return p;

@@ -43,12 +43,19 @@ public class SlotTheme : MonoBehaviour
     public GameObject machine;
 
     /// <summary>
-    /// Builds ThemeData from a fixed local folder; bonus and wild URLs stay null, so those cards
+    /// The folder on this machine that holds the downloadable themes: SLOT_THEMES, else
+    /// local_downloads in the app's data folder.
+    /// </summary>
+    public static string themesFolder = System.Environment.GetEnvironmentVariable("SLOT_THEMES")
+        ?? System.IO.Path.Combine(Application.persistentDataPath, "local_downloads");
+
+    /// <summary>
+    /// Builds ThemeData from the themes folder; bonus and wild URLs stay null, so those cards
     /// are skipped.
     /// </summary>
     public void DownloadTheme()
     {
-        string urlPrefix = "file:///D:/local_downloads/Slots/Themes/Panda/";
+        string urlPrefix = new System.Uri(System.IO.Path.Combine(themesFolder, "Slots/Themes/Panda/")).AbsoluteUri;
         data = new ThemeData();
         data.gridX = 5;
         data.gridY = 3;
@@ -194,7 +201,7 @@ public class SlotTheme : MonoBehaviour
                 tmpCard = Instantiate<SlotCard>(cardPrefab);
                 tmpCard.transform.SetParent(cardPrefab.transform.parent);
                 tmpCard.transform.localScale = Vector3.one;
-                tmpCard.id = GameStatics.BonusCardID;
+                tmpCard.id = GameStatics.JackpotCardID;
                 tmpCard.gameObject.name = "card" + tmpCard.id;
                 tmpCard.image.sprite = CreateSprite(ref downloadedImages.jackpotCard);
                 tmpCard.anim.GetComponent<SheetAnimation>().SetImage(downloadedImages.jackpotCardAnimSheet,

@@ -12,7 +12,15 @@ public class jackPot_scroll : MonoBehaviour
     // Start is called before the first frame update
     void OnEnable()
     {
-        
+        // The images show one after another, then the row animation gives way to the jackpot text.
+        jackpotRowAnim.SetActive(true);
+        JackPottext.SetActive(false);
+        for (int i = 0; i < jackyImages.Length; i++)
+        {
+            jackyImages[i].enabled = false;
+            StartCoroutine(delay_induce(0.5f * (i + 1), jackyImages[i]));
+        }
+        StartCoroutine(fillJackyValues(0.5f * (jackyImages.Length + 1)));
     }
 
     void Start()

@@ -22,6 +22,7 @@ namespace UnityEngine
         public string error, text;
         public WebCall(string url, string form)
         {
+            if (ReadFile(url, this)) return;
             Server.GameServer.Web(url, form, (e, t) => { error = e; text = t ?? ""; isDone = true; });
         }
     }

@@ -1,0 +1,16 @@
+using System.Globalization;
+
+/// <summary>
+/// Amounts as text.
+/// </summary>
+public static class FormattedString
+{
+    /// <summary>
+    /// With groups, thousands are separated ("12,500"); with decimals two places are kept
+    /// ("12,500.50"), else the amount is rounded to a whole number.
+    /// </summary>
+    public static string FromDouble(double value, bool groups, bool decimals)
+    {
+        return value.ToString((groups ? "#,0" : "0") + (decimals ? ".00" : ""), CultureInfo.InvariantCulture);
+    }
+}
