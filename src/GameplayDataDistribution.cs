@@ -425,7 +425,7 @@ public class GameplayDataDistribution : MonoBehaviour
         }
         else
         {
-            StartCoroutine(StartClock());
+            StartCoroutine("StartClock");
         }
     }
 

@@ -394,6 +394,8 @@ public class GameplaySfsEvents : MonoBehaviour
             LoadGameAndPlayersInfo.roomName = dataObject.GetUtfString("roomName");
             LoadGameAndPlayersInfo.tableName = dataObject.GetUtfString("tableName");
             LoadGameAndPlayersInfo.playerBet = dataObject.GetDoubleArray("playerBets");
+            LoadGameAndPlayersInfo.playerAmount = dataObject.GetDoubleArray("playersAmount");
+            LoadGameAndPlayersInfo.cardDistributed = dataObject.GetBool("cardDistributed");
             OnGameAndPlayersInfoAssigned();
         }
     }
@@ -773,7 +775,7 @@ public class GameplaySfsEvents : MonoBehaviour
     /// </summary>
     void OnJoinRoom(Room room)
     {
-        loadingIndicator.RemoveProccess("reconnect");
+        loadingIndicator.RemoveProccess("reCon_g");
         StartCoroutine(SfsConnection());
         
 
@@ -855,7 +857,8 @@ public class GameplaySfsEvents : MonoBehaviour
     }
 
     /// <summary>
-    /// Limits how long reconnection is shown. clockTime counts down from 120 seconds of frame time.
+    /// Limits how long reconnection is shown: t counts 120 seconds of frame time, and the clock
+    /// stops as soon as the client is connected and in a room again.
     /// </summary>
     IEnumerator ReconnectionClock()
     {
@@ -864,14 +867,19 @@ public class GameplaySfsEvents : MonoBehaviour
         float t = 0;
         while (t < clockTime)
         {
-            clockTime -= Time.deltaTime;
-            Debug.Log("starting clock" + clockTime);
+            if (SFS.connected && SFS.currentRoom != null)
+            {
+                loadingIndicator.RemoveProccess("reCon_g");
+                yield break;
+            }
+            t += Time.deltaTime;
+            Debug.Log("starting clock" + t);
             yield return null;
         }
-        if (clockTime < 1)
+        if (clockTime - t < 1)
         {
             Debug.Log("perfect!!");
-            loadingIndicator.RemoveProccess("reconnect");
+            loadingIndicator.RemoveProccess("reCon_g");
             MessagePopUp.Show("Unable to reconnect!!", true);
             Delayed.Function(() =>
             {

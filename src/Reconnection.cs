@@ -89,7 +89,7 @@ public class Reconnection : MonoBehaviour
 
     void OnRoomJoinSuccess(Room room)
     {
-        loadingIndicator.RemoveProccess("reconnect");
+        loadingIndicator.RemoveProccess("reCon_g");
         if (popup.activeSelf)
         {
             popup.SetActive(false);
@@ -99,7 +99,7 @@ public class Reconnection : MonoBehaviour
     }
     void OnJoinRoomFailure(string error)
     {
-        loadingIndicator.RemoveProccess("reconnect");
+        loadingIndicator.RemoveProccess("reCon_g");
         if (!popup.activeSelf)
         {
             popup.SetActive(true);

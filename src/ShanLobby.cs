@@ -178,17 +178,17 @@ public class ShanLobby : MonoBehaviour
     }
     void OnJoinRoom(Room room)
     {
-        loadingIndicator.RemoveProccess("reconnect");
+        loadingIndicator.RemoveProccess("reCon_g");
         Debug.Log("room joined successfully!!");
     }
     void OnJoinRoomFailure(string error)
     {
-        SceneManager.LoadSceneAsync(GameStatics.LoginZone);
+        SceneManager.LoadSceneAsync(GameStatics.LoginScene);
     }
 
     /// <summary>
-    /// clockTime counts down while t stays 0, so the loop runs about 120 s and then always takes
-    /// the clockTime &lt; 1 branch.
+    /// Gives reconnection 120 s: t counts the time, and the clock stops as soon as the client is
+    /// connected and in a room again.
     /// </summary>
     IEnumerator ReconnectionClock()
     {
@@ -196,13 +196,18 @@ public class ShanLobby : MonoBehaviour
         float t = 0;
         while (t < clockTime)
         {
-            clockTime -= Time.deltaTime;
+            if (SFS.connected && SFS.currentRoom != null)
+            {
+                loadingIndicator.RemoveProccess("reCon_g");
+                yield break;
+            }
+            t += Time.deltaTime;
             yield return null;
         }
 
-        if (clockTime < 1)
+        if (clockTime - t < 1)
         {
-            loadingIndicator.RemoveProccess("reconnect");
+            loadingIndicator.RemoveProccess("reCon_g");
             MessagePopUp.Show("Unable to reconnect!!", true);
             Delayed.Function(()=>
             {

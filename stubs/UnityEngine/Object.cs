@@ -182,6 +182,7 @@ namespace UnityEngine
         internal object waitingOn;
         internal MonoBehaviour owner;
         internal bool done;
+        internal string method;
     }
 
     public partial class MonoBehaviour : Behaviour
@@ -204,14 +205,16 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string method, object value = null)
         {
             MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
+            Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
+            c.method = method;
+            return c;
         }
         public void StopCoroutine(Coroutine c) { if (c != null) { c.done = true; coroutines.Remove(c); } }
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (Coroutine c in coroutines.Where(c => c.stack.Contains(routine)).ToList()) StopCoroutine(c);
         }
-        public void StopCoroutine(string method) { }
+        public void StopCoroutine(string method) { foreach (Coroutine c in coroutines.Where(c => c.method == method).ToList()) StopCoroutine(c); }
         public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToList()) StopCoroutine(c); }
 
         public void Invoke(string method, float time) => invokes.Add((method, Time.time + time, -1f));
