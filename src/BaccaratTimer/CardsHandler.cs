@@ -25,6 +25,10 @@ namespace BaccaratTimer
             return images[index];
         }
 
+        // The BlackJack table looks cards up as CardManager.Instance.CurrentCard(id).
+        public static CardsHandler Instance { get { return instance; } }
+        public Sprite CurrentCard(int index) { return getCardSprite(index); }
+
         public void cardAssignment()
         {
             CardAnimPositions._card.allocateCard();

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using CardManager = BaccaratTimer.CardsHandler;
 
 namespace BlackJack
 {
