@@ -512,8 +512,9 @@ public class IPointer : MonoBehaviour, IPointerClickHandler
                 break;
 
             case BUTTON.Exit_Yes:
-                // Exiting loads the login scene directly and does not leave the room first.
-                SceneManager.LoadSceneAsync(GameStatics.LoginScene);
+                // Exiting asks the server to take the player off the table; onLeaveSuccess then
+                // leaves the room and loads the lobby.
+                BlackJackHandlers.UserLeaveRoom(onLeaveSuccess, onLeaveFailure);
                 break;
 
             case BUTTON.Exit_No:

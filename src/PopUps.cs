@@ -59,8 +59,9 @@ public class PopUps : MonoBehaviour {
 	}
 
 	public void ShowWinAmount (int index) {
-		// Reads the amount from BlackJackStatics for the same seat index.
-		WinningAmt [index].GetComponentInChildren<Text>().text = "Winning Amt : $" + BlackJack.BlackJackStatics.Instance.winAmt [index].ToString();
+		// Reads the amount from BlackJackStatics for the same seat index. The popup is still
+		// hidden when its text is written, so the search includes inactive objects.
+		WinningAmt [index].GetComponentInChildren<Text>(true).text = "Winning Amt : $" + BlackJack.BlackJackStatics.Instance.winAmt [index].ToString();
 		WinningAmt [index].SetActive (true);
 	}
 
@@ -78,10 +79,10 @@ public class PopUps : MonoBehaviour {
 		// Shows the won panel with its amount, or reuses insurancePopUp with the lost text; only
 		// one of the two is activated.
 		if (BlackJack.BlackJackStatics.Instance.insuranceWon [index]) {
-            insuranceWonAmt[index].GetComponentInChildren<Text>().text = "Insurance Won : $" + BlackJack.BlackJackStatics.Instance.insuranceWonAmt[index];
+            insuranceWonAmt[index].GetComponentInChildren<Text>(true).text = "Insurance Won : $" + BlackJack.BlackJackStatics.Instance.insuranceWonAmt[index];
 			insuranceWonAmt [index].SetActive (true);
 		} else {
-			insurancePopUp [index].GetComponentInChildren<Text>().text = "Insurance Lost";
+			insurancePopUp [index].GetComponentInChildren<Text>(true).text = "Insurance Lost";
 			insurancePopUp [index].SetActive (true);
 		}
 	}
@@ -90,9 +91,9 @@ public class PopUps : MonoBehaviour {
 		// A nonzero evenMoney entry means a payout to show; zero means the even-money bet was
 		// lost.
 		if (BlackJack.BlackJackStatics.Instance.evenMoney [index] != 0) {
-			EvenMoneyPoPUp [index].GetComponentInChildren<Text>().text = "BJ Won : $" + BlackJack.BlackJackStatics.Instance.evenMoney[index];
+			EvenMoneyPoPUp [index].GetComponentInChildren<Text>(true).text = "BJ Won : $" + BlackJack.BlackJackStatics.Instance.evenMoney[index];
 		} else {
-			EvenMoneyPoPUp [index].GetComponentInChildren<Text>().text = "Even Money Lost!!";
+			EvenMoneyPoPUp [index].GetComponentInChildren<Text>(true).text = "Even Money Lost!!";
 		}
 		EvenMoneyPoPUp [index].SetActive (true);
 	}

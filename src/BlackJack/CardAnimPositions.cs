@@ -997,7 +997,7 @@ namespace BlackJack
 							ConditionalUI.Instance.splitCards.Push (dd);
 							Instance.target = dd;
 							dd = split1 [0].transform.GetChild (1).gameObject;
-							dd.GetComponentInChildren<Text>().text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
+							dd.GetComponentInChildren<Text>(true).text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
 							ConditionalUI.Instance.turnChange.Add (dd);
 
 							int splitSlotChild = Instance.splitHolders [0].transform.childCount;
@@ -1017,7 +1017,7 @@ namespace BlackJack
 						ConditionalUI.Instance.splitCards.Push (dd);
 						Instance.target = dd;
 						dd = split1 [0].transform.GetChild (1).gameObject;
-						dd.GetComponentInChildren<Text>().text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
+						dd.GetComponentInChildren<Text>(true).text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
 						ConditionalUI.Instance.turnChange.Add (dd);
 
 						int splitSlotChild = Instance.splitHolders [0].transform.childCount;
@@ -1029,7 +1029,7 @@ namespace BlackJack
 						z++;
 					}
 					dd = split1 [0].transform.GetChild (1).gameObject;
-					dd.GetComponentInChildren<Text>().text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
+					dd.GetComponentInChildren<Text>(true).text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
 						// The pointer appears after 0.4 s, matching the 0.4 s card animation.
 						GameObject pointer = dd;
 						Delayed.Function (() => {
@@ -1061,7 +1061,7 @@ namespace BlackJack
 							ConditionalUI.Instance.splitCards.Push (ff);
 							Instance.target = ff;
 							ff = split1 [1].transform.GetChild (1).gameObject;
-							ff.GetComponentInChildren<Text>().text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
+							ff.GetComponentInChildren<Text>(true).text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
 							ConditionalUI.Instance.turnChange.Add (ff);
 
 							int splitSlotChild = Instance.splitHolders [1].transform.childCount;
@@ -1081,7 +1081,7 @@ namespace BlackJack
 						ConditionalUI.Instance.splitCards.Push (ff);
 						Instance.target = ff;
 						ff = split1 [1].transform.GetChild (1).gameObject;
-						ff.GetComponentInChildren<Text>().text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
+						ff.GetComponentInChildren<Text>(true).text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
 						ConditionalUI.Instance.turnChange.Add (ff);
 
 						int splitSlotChild = Instance.splitHolders [1].transform.childCount;
@@ -1093,7 +1093,7 @@ namespace BlackJack
 						z++;
 					}
 					ff = split1 [1].transform.GetChild (1).gameObject;
-					ff.GetComponentInChildren<Text>().text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
+					ff.GetComponentInChildren<Text>(true).text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
 						GameObject pointer = ff;
 						Delayed.Function (() => {
 							pointer.SetActive (true);
@@ -1123,7 +1123,7 @@ namespace BlackJack
 							ConditionalUI.Instance.splitCards.Push (ss);
 							Instance.target = ss;
 							ss = split1 [2].transform.GetChild (1).gameObject;
-							ss.GetComponentInChildren<Text> ().text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
+							ss.GetComponentInChildren<Text> (true).text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
 							ConditionalUI.Instance.turnChange.Add (ss);
 
 							int splitSlotChild = Instance.splitHolders [2].transform.childCount;
@@ -1143,7 +1143,7 @@ namespace BlackJack
 						ConditionalUI.Instance.splitCards.Push (ss);
 						Instance.target = ss;
 						ss = split1 [2].transform.GetChild (1).gameObject;
-						ss.GetComponentInChildren<Text> ().text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
+						ss.GetComponentInChildren<Text> (true).text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
 						ConditionalUI.Instance.turnChange.Add (ss);
 
 						int splitSlotChild = Instance.splitHolders [2].transform.childCount;
@@ -1155,7 +1155,7 @@ namespace BlackJack
 						z++;
 					}
 					ss = split1 [2].transform.GetChild (1).gameObject;
-					ss.GetComponentInChildren<Text> ().text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
+					ss.GetComponentInChildren<Text> (true).text = BlackJackStatics.Instance.firstSlot2SplitCardsvalue;
 						GameObject pointer = ss;
 						Delayed.Function (() => {
 							pointer.SetActive (true);
@@ -1268,8 +1268,8 @@ namespace BlackJack
 				spCards.Pointer = split1.transform.GetChild (1).gameObject;
 				spCards.Pointer.name = "SplitPointer";
 				Debug.Log ("gameOb.Pointer.name : " + spCards.Pointer.name);
-				// Only the split1 hand's pointer starts hidden. DistributeCard turns it on after
-				// that hand's second card.
+				// Only the split1 hand's pointer starts hidden. DistributeCard writes its text while
+				// it is hidden and turns it on after that hand's second card.
 				spCards.Pointer.SetActive (false);
 				spCards.Bust = split1.transform.GetChild (2).gameObject;
 				spCards.WinAmt = split1.transform.GetChild (3).gameObject;

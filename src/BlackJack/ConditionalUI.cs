@@ -409,6 +409,7 @@ namespace BlackJack
             Slots.Instance.highLightBetButton[2].GetComponent<Image>().enabled = false;
           
             Slots.Instance.trackTurnPointer.Clear();
+            Slots.Instance.SlotsClear();
             CoinsAnimations.Instance.target = null;
             CardAnimPositions.Instance.target = null;
             // Refund must come before the totals are zeroed below, or the bets would be lost.

@@ -388,9 +388,9 @@ namespace BlackJack
 
         /// <summary>
         /// A split needs a balance that covers a second bet equal to the spot's current bet. For
-        /// example, a bet of 50 with a real_money of 40 shows the insufficient-funds panel and
-        /// sends nothing. A balance equal to the bet passes. If the coin target matches no spot
-        /// tag, the request is sent without this check.
+        /// example, a bet of 50 with a real_money of 40 shows the insufficient-funds panel, leaves
+        /// split mode and sends nothing. A balance equal to the bet passes. If the coin target
+        /// matches no spot tag, the request is sent without this check.
         /// </summary>
         public void onSplitCard()
         {
@@ -399,6 +399,7 @@ namespace BlackJack
                 if (CoinsAnimations.Instance.betTotalAmount[0] > BlackJackStatics.real_money)
                 {
                     ConditionalUI.Instance.InSufficientAmountSplit.SetActive(true);
+                    BlackJackStatics.Instance.splitClicked = BlackJackStatics.Instance.isSplitting = false;
                     return;
                 }
             }
@@ -407,6 +408,7 @@ namespace BlackJack
                 if (CoinsAnimations.Instance.betTotalAmount[1] > BlackJackStatics.real_money)
                 {
                     ConditionalUI.Instance.InSufficientAmountSplit.SetActive(true);
+                    BlackJackStatics.Instance.splitClicked = BlackJackStatics.Instance.isSplitting = false;
                     return;
                 }
             }
@@ -415,6 +417,7 @@ namespace BlackJack
                 if (CoinsAnimations.Instance.betTotalAmount[2] > BlackJackStatics.real_money)
                 {
                     ConditionalUI.Instance.InSufficientAmountSplit.SetActive(true);
+                    BlackJackStatics.Instance.splitClicked = BlackJackStatics.Instance.isSplitting = false;
                     return;
                 }
             }
