@@ -13,4 +13,12 @@ public static class FormattedString
     {
         return value.ToString((groups ? "#,0" : "0") + (decimals ? ".00" : ""), CultureInfo.InvariantCulture);
     }
+
+    /// <summary>
+    /// Money as the tables show it: up to two decimals, none when whole; grouped in thousands when group is set (1,250.5).
+    /// </summary>
+    public static string ToFormattedString(this double value, bool group)
+    {
+        return value.ToString(group ? "#,0.##" : "0.##", CultureInfo.InvariantCulture);
+    }
 }
