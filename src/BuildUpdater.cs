@@ -16,7 +16,7 @@ public class BuildUpdater : MonoBehaviour
 	public string deviceType { get { return "android"; } }
 
 
-	public string downloadUrl { get { return "https://downloads.example/downloads/Tripplechance.apk"; } }
+	public string downloadUrl { get { return "http://" + SFS.databaseAddress + "/downloads/Tripplechance.apk"; } }
 
 
 	public string currentVersion { get { return Application.version; } }

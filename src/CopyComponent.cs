@@ -10,5 +10,7 @@ public class CopyComponent : MonoBehaviour
 
     public void Copy()
     {
+        UnityEditorInternal.ComponentUtility.CopyComponent(refComponent);
+        UnityEditorInternal.ComponentUtility.PasteComponentValues(targetComponent);
     }
 }

@@ -13,6 +13,8 @@ public class DownloadingAssetBundle : MonoBehaviour
 	public string blackjackScene;
 	public bool isSceneDownloaded;
 	WWW bundleWWW;
+	// The bundle server: the game's own server address (the GAME_SERVER setting).
+	string bundleUrl { get { return "http://" + SFS.databaseAddress + "/BaccartBundle/Android/2/blackjackgamescene"; } }
 	void Start()
 	{
 		instance = this;
@@ -30,7 +32,7 @@ public class DownloadingAssetBundle : MonoBehaviour
 			yield return null;
 
 		//Android
-		string url = "http://bundles.example/BaccartBundle/Android/2/blackjackgamescene";
+		string url = bundleUrl;
 		bundleWWW = WWW.LoadFromCacheOrDownload(url, version);
 		yield return bundleWWW;
 		
@@ -58,7 +60,7 @@ public class DownloadingAssetBundle : MonoBehaviour
 
 	IEnumerator DwnldAssetBundle()
     {
-		string url = "http://192.168.0.8/BaccartBundle/Android/2/blackjackgamescene";
+		string url = bundleUrl;
 
 		UnityWebRequest req = UnityWebRequest.GetAssetBundle(url);
 		yield return req.SendWebRequest();

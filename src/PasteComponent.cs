@@ -12,5 +12,8 @@ public class PasteComponent : MonoBehaviour
 
     public void Paste()
     {
+        UnityEditorInternal.ComponentUtility.CopyComponent(refComponent);
+        foreach (Component target in targetComponents)
+            UnityEditorInternal.ComponentUtility.PasteComponentValues(target);
     }
 }
