@@ -31,7 +31,7 @@ public class Popup : MonoBehaviour
     private static void Join(Button button, string text, Action action)
     {
         button.gameObject.SetActive(text != null);
-        button.GetComponentInChildren<Text>().text = text;
+        button.GetComponentInChildren<Text>(true).text = text;
         button.onClick.RemoveAllListeners();
         button.onClick.AddListener(() => action());
     }

@@ -91,6 +91,7 @@ public class HelpersTests
         Assert.Equal("Install", Play.Text("Canvas/Popup/Button1/Text"));
         Play.Do("click Canvas/Popup/Button1");
         Assert.Equal(new[] { "Casino.apk" }, AndroidDownloadManager.opened);
+        Assert.False(Play.Logged("exception"));
     }
 
     [Fact]
