@@ -66,6 +66,7 @@ public class HelpersTests
         Assert.Equal("100 chips  0.99", Play.Text("Helpers/ShopPanel/Content/Item0"));
         Assert.Equal("500 chips  3.99", Play.Text("Helpers/ShopPanel/Content/Item1"));
         InAppPurchaseUnity.instance.AddProductToUI(SFSObject.NewFromJsonData("{\"name\":[\"1000 chips\"],\"price\":[\"6.99\"]}"));
+        Play.Do("wait 0.1"); // the old rows go at the frame's end
         Assert.Equal("1000 chips  6.99", Play.Text("Helpers/ShopPanel/Content/Item0"));
         Assert.Null(Play.Find("Helpers/ShopPanel/Content/Item1"));
     }
