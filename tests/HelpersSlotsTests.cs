@@ -1,4 +1,4 @@
-// Built once the slots' SlotMachine (issue 8) is in src; see Tests.csproj.
+// canvas_activate in the slot game (it reads SlotMachine.currentThemeKey).
 using UnityEngine;
 using Xunit;
 

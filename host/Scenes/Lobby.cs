@@ -25,6 +25,7 @@ public static partial class Host
         GameObject lobbyObj = Obj("Lobby", canvas);
         SFSGameLobby lobby = lobbyObj.AddComponent<SFSGameLobby>();
         lobbyObj.AddComponent<UserProfileSync>();
+        lobbyObj.AddComponent<BuildUpdater>();
         AudioSource ambience = Add<AudioSource>("Ambience", lobbyObj);
         ambience.clip = new AudioClip { name = "lobby-ambience" };
         AudioLoop loop = ambience.gameObject.AddComponent<AudioLoop>();
