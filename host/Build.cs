@@ -35,6 +35,22 @@ public static partial class Host
     /// <summary>A blank sprite with a name (art is blank).</summary>
     public static Sprite Art(string name) => new Sprite { name = name };
 
+    /// <summary>An image, with a blank sprite of that name if one is given.</summary>
+    public static Image Pic(string name, GameObject parent, string sprite = null, bool active = true)
+    {
+        Image image = Add<Image>(name, parent, active);
+        if (sprite != null) image.sprite = Art(sprite);
+        return image;
+    }
+
+    /// <summary>An object with an Image that takes clicks through the script T, as the scene's chips and buttons do.</summary>
+    /// <summary>An image that takes clicks through the component T.</summary>
+    public static T Tap<T>(string name, GameObject parent, string sprite = null, bool active = true) where T : Component
+    {
+        Image image = Pic(name, parent, sprite, active);
+        return image.gameObject.AddComponent<T>();
+    }
+
     /// <summary>A button with a label, joined to the action as the scene joins it.</summary>
     public static Button Btn(string name, GameObject parent, Action onClick = null, bool active = true)
     {

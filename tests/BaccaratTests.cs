@@ -6,6 +6,7 @@ using Server;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Play;
 
 public class BaccaratTests
 {
@@ -27,7 +28,6 @@ public class BaccaratTests
         Play.Do("wait 0.1");
     }
 
-    static bool Shown(string path) => Play.Find(path) != null;
 
     static string[] Chips(string area) =>
         Play.Find("Canvas/" + area + "/Coins").transform.Cast<Transform>().Select(t => t.GetChild(0).GetComponent<UnityEngine.UI.Text>().text).ToArray();

@@ -5,6 +5,7 @@ using Sfs2X.Entities.Data;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Play;
 
 /// <summary>The BlackJack table, reached as the member login leaves the player: in the BlackJack zone, at a table.</summary>
 public class BlackJackTests
@@ -44,8 +45,6 @@ public class BlackJackTests
             "\",\"slotSecondCardPoint\":\"" + points[1] + "\",\"slotThirdCardPoint\":\"" + points[2] + "\"}", "wait 4.5");
     }
 
-    static SFSObject Sent(string cmd) => GameServer.Requests.Last(r => r.Cmd == cmd).Params;
-    static bool Shown(string path) => Play.Find(path) != null;
     static string[] Cards(string path) => Play.Find(path).transform.Cast<Transform>().Select(c => c.GetComponent<UnityEngine.UI.Image>().sprite.name).ToArray();
     static void NoErrors()
     {

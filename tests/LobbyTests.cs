@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class LobbyTests
 {
@@ -30,7 +31,6 @@ public class LobbyTests
 
     static int Sent(string cmd) => GameServer.Requests.Count(r => r.Cmd == cmd);
     static Sfs2X.Entities.Data.SFSObject Last(string cmd) => GameServer.Requests.Last(r => r.Cmd == cmd).Params;
-    static bool Shown(string path) => Play.Find(path) != null;
     static string Toast() => Play.Text("Canvas/Toast/Message");
 
     [Fact]

@@ -8,6 +8,7 @@ using Sfs2X.Entities.Data;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class LoginTests
 {
@@ -30,8 +31,6 @@ public class LoginTests
         Assert.Equal("Login", Player.activeScene);
     }
 
-    static SFSObject Sent(string cmd) => GameServer.Requests.Last(r => r.Cmd == cmd).Params;
-    static bool Active(string path) => Play.Find(path) != null;
 
     [Fact]
     public void LobbyLoginEncryptsThePasswordLogsInAndLoadsTheLobby()
@@ -64,7 +63,7 @@ public class LoginTests
         Play.Do("type " + L + "Password abcd", "web password_encryption {\"status\":1,\"password\":\"E\"}", "fail Login Wrong password",
             "click " + L + "LobbyLogin", "wait 0.2");
         Assert.Equal("Password incorrect", Play.Text("Canvas/Toast/Message"));
-        Assert.False(Active("Canvas/Loading/Overlay"));
+        Assert.False(Shown("Canvas/Loading/Overlay"));
 
         Play.Do("web password_encryption {\"status\":0,\"message\":\"Encryption server down\"}", "click " + L + "LobbyLogin", "wait 0.2");
         Assert.Equal("Encryption server down", Play.Text("Canvas/Popup/Message"));
@@ -112,7 +111,7 @@ public class LoginTests
         Play.Do("type " + L + "Username bobby", "fail SocialMediaLogin Database unavailable", "click " + L + "Login", "wait 0.2");
         Assert.Equal("Database unavailable", Play.Text("Canvas/Alert"));
         Play.Do("reply SocialMediaLogin {\"isGameMaintain\":1}", "click " + L + "Login", "wait 0.2");
-        Assert.True(Active("Canvas/MaintenancePanel"));
+        Assert.True(Shown("Canvas/MaintenancePanel"));
         Play.Do("click Canvas/MaintenancePanel/Quit");
         Assert.True(Player.quit);
     }
@@ -145,8 +144,8 @@ public class LoginTests
         Assert.Equal(new[] { "dave", "pass99", "dave@example.com" }, new[] { sent.GetUtfString("username"), sent.GetUtfString("password"), sent.GetUtfString("emailId") });
         Play.Do("reply EmailSignUpNew {\"dbResult\":true,\"message\":\"Registered, please log in\"}", "wait 0.1");
         Assert.Equal("Registered, please log in", Play.Text("Canvas/Alert"));
-        Assert.True(Active("Canvas/LoginCanvas"));
-        Assert.False(Active("Canvas/EmailRegistrationCanvas"));
+        Assert.True(Shown("Canvas/LoginCanvas"));
+        Assert.False(Shown("Canvas/EmailRegistrationCanvas"));
 
         Play.Do("click " + L + "EmailRegistration", "type " + E + "Username dave", "click " + E + "Register", "wait 0.2",
             "reply EmailSignUpNew {\"dbResult\":false,\"UserId\":31}", "wait 0.3");
@@ -174,7 +173,7 @@ public class LoginTests
         Assert.Equal(91, sent.GetInt("country_code"));
         Play.Do("reply MobileSignUpNew {\"dbResult\":true,\"message\":\"Welcome erin\"}", "wait 0.1");
         Assert.Equal("Welcome erin", Play.Text("Canvas/Alert"));
-        Assert.True(Active("Canvas/LoginCanvas"));
+        Assert.True(Shown("Canvas/LoginCanvas"));
     }
 
     [Fact]
@@ -201,11 +200,11 @@ public class LoginTests
         foreach (string panel in new[] { "EmailRegistration", "MobileRegistration", "ForgotPassword" })
         {
             Play.Do("type " + L + "Username someone", "click " + L + panel);
-            Assert.False(Active("Canvas/LoginCanvas"));
-            Assert.True(Active("Canvas/" + panel + "Canvas"));
+            Assert.False(Shown("Canvas/LoginCanvas"));
+            Assert.True(Shown("Canvas/" + panel + "Canvas"));
             Play.Do("click Canvas/" + panel + "Canvas/Close");
-            Assert.True(Active("Canvas/LoginCanvas"));
-            Assert.False(Active("Canvas/" + panel + "Canvas"));
+            Assert.True(Shown("Canvas/LoginCanvas"));
+            Assert.False(Shown("Canvas/" + panel + "Canvas"));
             Assert.Equal("", Play.Find(L + "Username").GetComponent<InputField>().text);
         }
     }
@@ -248,8 +247,8 @@ public class LoginTests
         Play.Do("click Canvas/ReconnectPopup/Retry", "wait 4.2");
         Assert.Equal(GameStatics.ShanLobbyZone, SFS.currentZone);
         Assert.Equal(GameStatics.LobbyRoom, SFS.currentRoom.Name);
-        Assert.False(Active("Canvas/ReconnectPopup"));
-        Assert.False(Active("Canvas/Loading/Overlay"));
+        Assert.False(Shown("Canvas/ReconnectPopup"));
+        Assert.False(Shown("Canvas/Loading/Overlay"));
         int fallbacks = Debug.lines.Count(l => l.Contains("ShanLobby"));
         Play.Do("wait 16");
         Assert.Equal(fallbacks, Debug.lines.Count(l => l.Contains("ShanLobby")));

@@ -25,5 +25,10 @@ public static class Play
 
     public static string Text(string path) => Find(path).GetComponent<UnityEngine.UI.Text>().text;
 
+    public static bool Shown(string path) => Find(path) != null;
+
+    /// <summary>The parameters of the last request the server stand-in got for cmd.</summary>
+    public static Sfs2X.Entities.Data.SFSObject Sent(string cmd) => Server.GameServer.Requests.Last(r => r.Cmd == cmd).Params;
+
     public static bool Logged(string part) => Debug.lines.Any(l => l.Contains(part));
 }

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class ShanTests
 {
@@ -45,7 +46,6 @@ public class ShanTests
     }
 
     static SFSObject Sent(string cmd) => GameServer.Requests.LastOrDefault(r => r.Cmd == cmd).Params;
-    static bool Shown(string path) => Play.Find(path) != null;
     static string Sprite(string path) => Play.Find(path).GetComponent<Image>().sprite.name;
     static DealCard Deal => TableUI.instance.drawDealtPopUp.GetComponent<DealCard>();
 

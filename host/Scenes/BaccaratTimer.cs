@@ -1,4 +1,4 @@
-// Scene file of the timed Baccarat table (BaccaratTimer), and the key command that its exit popup needs.
+// Scene file of the timed Baccarat table (BaccaratTimer).
 using System.Collections.Generic;
 using BaccaratTimer;
 using UnityEngine;
@@ -6,21 +6,6 @@ using UnityEngine.UI;
 
 public static partial class Host
 {
-
-    static Image Pic(string name, GameObject parent, string sprite = null, bool active = true)
-    {
-        Image image = Add<Image>(name, parent, active);
-        if (sprite != null) image.sprite = Art(sprite);
-        return image;
-    }
-
-    /// <summary>An object with an Image that takes clicks through the script T, as the scene's chips and buttons do.</summary>
-    static T Tap<T>(string name, GameObject parent, string sprite, bool active = true) where T : Component
-    {
-        Image image = Pic(name, parent, sprite, active);
-        return image.gameObject.AddComponent<T>();
-    }
-
     [Scene("BaccaratTimer")]
     static void BaccaratTimerScene()
     {

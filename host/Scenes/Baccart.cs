@@ -7,13 +7,6 @@ public static partial class Host
 {
 
     /// <summary>A tappable object: an Image (the raycast target) and the script that takes the tap.</summary>
-    static T Tap<T>(string name, GameObject parent, bool active = true) where T : Component
-    {
-        GameObject go = Obj(name, parent, active);
-        go.AddComponent<Image>();
-        return go.AddComponent<T>();
-    }
-
     [Scene("Baccart")]
     static void BaccartScene()
     {
@@ -79,7 +72,7 @@ public static partial class Host
         ui.Deal = Tap<DealScript>("Deal", canvas).gameObject;
         ui.Double = Tap<DoubleScript>("Double", canvas).gameObject;
         ui.Clear = Tap<ClearScript>("Clear", canvas).gameObject;
-        ui.Repeat = Tap<RepeatScript>("Repeat", canvas, false).gameObject;
+        ui.Repeat = Tap<RepeatScript>("Repeat", canvas, null, false).gameObject;
         ui.Double.GetComponent<Image>().sprite = ui.DoubleInActiveSprite;
         ui.Clear.GetComponent<Image>().sprite = ui.ClearInActiveSprite;
         ui.redInfo = Obj("RedInfo", canvas, false);
