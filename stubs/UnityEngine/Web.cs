@@ -79,7 +79,7 @@ namespace UnityEngine.Networking
     public partial class UnityWebRequestAsyncOperation : AsyncOperation
     {
         internal UnityWebRequest request;
-        public UnityWebRequestAsyncOperation() { }
+        public override bool isDone => request.isDone;
     }
 
     public partial class UnityWebRequest : IDisposable
@@ -96,12 +96,8 @@ namespace UnityEngine.Networking
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             call = new WebCall(url, form);
-            UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation { request = this };
-            op.isDone = call.isDone;
-            if (!op.isDone) Watch(op);
-            return op;
+            return new UnityWebRequestAsyncOperation { request = this };
         }
-        void Watch(UnityWebRequestAsyncOperation op) => Player.After(0f, () => { if (call.isDone) { op.isDone = true; op.progress = 1f; } else Watch(op); });
         public UnityWebRequestAsyncOperation Send() => SendWebRequest();
         public bool isDone => call != null && call.isDone;
         public string error => call?.error;
