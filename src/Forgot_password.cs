@@ -20,6 +20,11 @@ public class Forgot_password : MonoBehaviour
         forgot_Password_Button.onClick.AddListener(On_Forgot_Password);
     }
 
+    void OnDisable()
+    {
+        forgot_Password_Button.onClick.RemoveListener(On_Forgot_Password);
+    }
+
 
     public void On_Forgot_Password()
     {

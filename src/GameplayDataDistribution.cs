@@ -130,46 +130,42 @@ public class GameplayDataDistribution : MonoBehaviour
             
         }
         
-        // Only the "info" response restores open cards. Every return in this block ends the whole
-        // method, so the banker marking and the final seat pass below are skipped too.
+        // Only the "info" response restores open cards. Without open cards the block ends, and the
+        // banker marking and the final seat pass below still run.
         if(responseName == "info")
         {
             if(GameplaySfsEvents.LoadInfoData.openCardPlayers == null)
             {
                 Debug.Log("don't have  open card player---- value is null");
-                return;
             }
-            if (GameplaySfsEvents.LoadInfoData.playerOpenCards == null)
+            else if (GameplaySfsEvents.LoadInfoData.playerOpenCards == null)
             {
                 Debug.Log("don't have player open card ---- value is null");
-                return;
             }
-            if (GameplaySfsEvents.LoadInfoData.openCardPlayers.Length < 1)
+            else if (GameplaySfsEvents.LoadInfoData.openCardPlayers.Length < 1)
             {
                 Debug.Log("have length less than 1 ---- ");
-                return;
             }
-            if (GameplaySfsEvents.LoadInfoData.playerOpenCards.Length < 1)
+            else if (GameplaySfsEvents.LoadInfoData.playerOpenCards.Length < 1)
             {
                 Debug.Log("have length less than 1 ---- ");
-                return;
             }
+            else
             for (int i = 0; i < GameplaySfsEvents.LoadInfoData.openCardPlayers.Length; i++)
             {
                 for (int j=0; j < TableUI.instance.seatContainor.transform.childCount; j++)
                 {
                     if(GameplaySfsEvents.LoadInfoData.openCardPlayers[i] == TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().playerName)
                     {
-                        // An empty card string for a matched player ends the method, which also
-                        // stops the remaining open-card players.
-                        if (String.IsNullOrEmpty(GameplaySfsEvents.LoadInfoData.playerOpenCards[i])) return;
+                        // A matched player with an empty card string is skipped.
+                        if (String.IsNullOrEmpty(GameplaySfsEvents.LoadInfoData.playerOpenCards[i])) continue;
                         string[] tempCards = null;
                         tempCards = GameplaySfsEvents.LoadInfoData.playerOpenCards[i].Split(',');
                         // A first token of "-1" or empty means the player holds no cards.
                         if (tempCards[0] == "-1" || String.IsNullOrEmpty(tempCards[0]))
                         {
                             Debug.Log("no card is present!!");
-                            return;
+                            continue;
                         }
                         TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().setPlayerCard = tempCards;
                         Debug.Log("activating cards!!--");

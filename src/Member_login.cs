@@ -36,8 +36,13 @@ public class Member_login : MonoBehaviour
 
     void OnEnable()
     {
-
-
+        // After a forced logout (SkipOutPlayer): show its reason once.
+        if (GameStatics.PlayerDisconnected == 1)
+        {
+            GameStatics.PlayerDisconnected = 0;
+            alert.text = GameStatics.PlayerDisconnectedText;
+            Invoke("HideAlert", 2f);
+        }
     }
 
     void OnDisable()

@@ -19,7 +19,8 @@ public class SlotMachine : MonoBehaviour
         public double TotalBet { get { return betOnOneLine * lines; } }
     }
 
-    public static string currentThemeKey;
+    // The theme PreLoadAssets.ActivateSlot names: the offline theme the slot scene holds.
+    public static string currentThemeKey = "barbarian";
 
     public SlotTheme currentTheme;
     public Bet currentBet = new Bet();

@@ -6,14 +6,14 @@ public static class UserStatics
 {
     public class Observable<T>
     {
-        private object value;
+        private T value;
 
         public event Action Updated;
 
-        // An unset string or sprite reads as null; an unset number throws.
+        // An unset value reads as its type's default (null, or 0).
         public T Value
         {
-            get { return (T)value; }
+            get { return value; }
             set
             {
                 this.value = value;

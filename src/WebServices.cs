@@ -3,10 +3,13 @@ using System.Collections;
 using SimpleJSON;
 using UnityEngine;
 
-// The game's web services at SFS.databaseAddress. Each request is sent when it is made and calls back once, on a later
+// The game's web services, in the folder WebServices.folder at SFS.databaseAddress. Each request is sent when it is made and calls back once, on a later
 // frame: with the answer when its "status" is 1, else with the answer's "message" (or the HTTP error).
 public static class WebServices
 {
+    /// <summary>The folder of the web services on the game's server: WEB_SERVICES, else web_service.</summary>
+    public static string folder = Environment.GetEnvironmentVariable("WEB_SERVICES") ?? "web_service";
+
     public abstract class Request
     {
         protected Request(string service, Action<JSONNode> onAnswer, Action<string> onFailure, params string[] fields)
@@ -14,7 +17,7 @@ public static class WebServices
             WWWForm form = new WWWForm();
             for (int i = 0; i + 1 < fields.Length; i += 2)
                 form.AddField(fields[i], fields[i + 1]);
-            Runner.Get().StartCoroutine(Send("http://" + SFS.databaseAddress + "/primecasino_admin/index.php/Web_service/" + service, form, onAnswer, onFailure));
+            Runner.Get().StartCoroutine(Send("http://" + SFS.databaseAddress + "/" + folder + "/" + service, form, onAnswer, onFailure));
         }
 
         static IEnumerator Send(string url, WWWForm form, Action<JSONNode> onAnswer, Action<string> onFailure)

@@ -311,7 +311,10 @@ public class BlackJackTests
         Bet("20", 2);
         Assert.Equal("$20", Play.Text("Canvas/Spot2/Total"));
         Deal(new[] { "-1,-1", "5,6", "-1,-1" }, new[] { "0", "11", "0" });
+        int ads = GoogleMobileAds.Api.MobileAds.log.Count;
         Play.Do("push DealerCondition {\"dealerBlackJack\":false,\"dealerHandValue\":[\"10,20\"],\"dealerCardList\":[\"10,10\"],\"isDealerBust\":false}", Winner, "wait 8");
+        // The first win's interstitial is used up: the second win loads a new one.
+        Assert.Equal(new[] { "interstitial loaded" }, GoogleMobileAds.Api.MobileAds.log.Skip(ads));
         Play.Do("reply Rebet {\"playerBet\":[0,20,0]}", "click Canvas/Buttons/Rebet", "wait 3.5");
         Assert.Equal(3, GameServer.Requests.Count(r => r.Cmd == "PlayerDeal"));
         Assert.Equal(20, Sent("PlayerDeal").GetDouble("slot2DealBet"));

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Server;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -16,12 +15,10 @@ public class LobbyTests
     {
         Play.Start();
         Debug.lines.Clear();
-        typeof(UserProfileSync).GetField("fetching", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         UserStatics.userId.Value = 7;
         UserStatics.username.Value = "alice";
         UserStatics.realMoney.Value = 100;
         UserStatics.avatarId.Value = 2;
-        UserStatics.avatarSprite.Value = Host.LobbyAvatars().GetSprite(2);
         SFS.Login("alice", "", GameStatics.LobbyZone, null, null);
         Play.Do(before);
         Play.Do("wait 0.1");
@@ -83,10 +80,12 @@ public class LobbyTests
     [Fact]
     public void ProfileShowsNameBalanceAndAvatarAndFollowsChanges()
     {
-        EnterLobby();
+        Play.Start();
+        Play.Do("wait 4.1");
+        Play.LobbyLogin();
         Assert.Equal("Welcome alice", Play.Text("Canvas/Header/Welcome"));
-        Assert.Equal("100", Play.Text("Canvas/Header/Balance"));
-        Assert.Equal("avatar2", Play.Find("Canvas/Header/Avatar").GetComponent<Image>().sprite.name);
+        Assert.Equal("250.5", Play.Text("Canvas/Header/Balance"));
+        Assert.Equal("avatar3", Play.Find("Canvas/Header/Avatar").GetComponent<Image>().sprite.name);
         UserStatics.username.Value = "bob";
         UserStatics.avatarSprite.Value = Host.LobbyAvatars().GetSprite(4);
         Assert.Equal("Welcome bob", Play.Text("Canvas/Header/Welcome"));
@@ -160,7 +159,7 @@ public class LobbyTests
         EnterLobby("reply GetUserDetails {\"real_money\":100}");
         Play.Do("click Canvas/Header/ChangePassword", "type Canvas/ChangePasswordPanel/OldPassword abcd",
             "type Canvas/ChangePasswordPanel/NewPassword secret1", "type Canvas/ChangePasswordPanel/ConfirmPassword secret1",
-            "click Canvas/ChangePasswordPanel/Change", "web Web_service !500 Internal Server Error", "wait 0.1");
+            "click Canvas/ChangePasswordPanel/Change", "web password_encryption !500 Internal Server Error", "wait 0.1");
         Assert.Equal("Failed to update password.", Toast());
         Assert.Equal("abcd", Play.Find("Canvas/ChangePasswordPanel/OldPassword").GetComponent<InputField>().text);
         Assert.Equal(0, Sent("PasswordUpdate"));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Facebook.Unity;
 using Server;
 using Sfs2X.Entities;
@@ -147,11 +148,19 @@ public class LoginTests
         Assert.True(Shown("Canvas/LoginCanvas"));
         Assert.False(Shown("Canvas/EmailRegistrationCanvas"));
 
+        // A new user: no balance was ever set in this run.
+        typeof(UserStatics.Observable<double>).GetField("value", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(UserStatics.realMoney, null);
         Play.Do("click " + L + "EmailRegistration", "type " + E + "Username dave", "click " + E + "Register", "wait 0.2",
             "reply EmailSignUpNew {\"dbResult\":false,\"UserId\":31}", "wait 0.3");
         Assert.Equal(2, GameServer.Requests.Count(r => r.Cmd == "EmailSignUpNew"));
         Assert.Equal(31, UserStatics.userId.Value);
         Assert.Equal("Lobby", Player.activeScene);
+        Play.Do("reply GetUserDetails {\"real_money\":75}", "wait 0.1", "click Canvas/Header/ChangePassword",
+            "type Canvas/ChangePasswordPanel/OldPassword pass99", "type Canvas/ChangePasswordPanel/NewPassword secret1",
+            "type Canvas/ChangePasswordPanel/ConfirmPassword secret1", "click Canvas/ChangePasswordPanel/Change",
+            "web password_encryption {\"status\":1,\"password\":\"O\"}", "wait 0.1", "web password_encryption {\"status\":1,\"password\":\"N\"}", "wait 0.1");
+        Assert.Equal("75", Play.Text("Canvas/Header/Balance"));
+        Assert.Equal("N", Sent("PasswordUpdate").GetUtfString("newPassword"));
     }
 
     [Fact]
@@ -181,11 +190,11 @@ public class LoginTests
     {
         AtLogin();
         const string F = "Canvas/ForgotPasswordCanvas/";
-        Play.Do("click " + L + "ForgotPassword", "click " + F + "Submit");
+        Play.Do("click " + L + "ForgotPassword", "click " + F + "Close", "click " + L + "ForgotPassword", "click " + F + "Submit");
         Assert.Equal("Please Enter E-mail ID", Play.Text("Canvas/Alert"));
         Play.Do("type " + F + "Email dave@example.com", "click " + F + "Submit", "wait 0.1",
             "web forgot_password {\"status\":0,\"message\":\"No account with this e-mail\"}", "wait 0.1");
-        Assert.Contains(GameServer.WebRequests, r => r.Contains("forgot_password type=email&email=dave%40example.com"));
+        Assert.Single(GameServer.WebRequests, r => r.Contains("forgot_password type=email&email=dave%40example.com"));
         Assert.Equal("No account with this e-mail", Play.Text("Canvas/Alert"));
         Play.Do("web forgot_password {\"status\":1,\"message\":\"Mail sent\"}", "click " + F + "Submit", "wait 0.2");
         Assert.Equal("Mail sent", Play.Text("Canvas/Alert"));
@@ -311,12 +320,12 @@ public class LoginTests
 
 public class SfsRuleTests
 {
-    static void Connected(string zone = "prime_lobby")
+    static void Connected()
     {
         Play.Start();
-        SFS.Login("bobby", "", zone, null, null);
+        SFS.Login("bobby", "", GameStatics.LobbyZone, null, null);
         Play.Do("wait 0.1");
-        Assert.Equal(zone, SFS.currentZone);
+        Assert.Equal(GameStatics.LobbyZone, SFS.currentZone);
     }
 
     [Fact]
@@ -370,17 +379,17 @@ public class SfsRuleTests
     {
         Connected();
         bool same = false, other = false, again = false;
-        SFS.SwitchZone("prime_lobby", () => same = true, null);
+        SFS.SwitchZone(GameStatics.LobbyZone, () => same = true, null);
         Play.Do("wait 0.1");
         Assert.True(same);
-        SFS.SwitchZone("prime_blackJack", () => other = true, null);
+        SFS.SwitchZone(GameStatics.BlackJackZone, () => other = true, null);
         Play.Do("wait 0.1");
         Assert.True(other);
-        Assert.Equal("prime_blackJack", SFS.currentZone);
-        SFS.Login("carol", "", "prime_login", () => again = true, null);
+        Assert.Equal(GameStatics.BlackJackZone, SFS.currentZone);
+        SFS.Login("carol", "", GameStatics.LoginZone, () => again = true, null);
         Play.Do("wait 0.1");
         Assert.True(again);
-        Assert.Equal("prime_login", SFS.currentZone);
+        Assert.Equal(GameStatics.LoginZone, SFS.currentZone);
     }
 
     [Fact]

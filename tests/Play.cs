@@ -1,5 +1,6 @@
 // Test helper: starts the game in the host, with the server stand-in cleared, and runs input lines.
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,7 +13,17 @@ public static class Play
     {
         Debug.echo = false;
         Server.GameServer.Reset();
+        // A new run holds no balance sync left waiting by the last one.
+        typeof(UserProfileSync).GetField("fetching", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         Host.Start(options);
+    }
+
+    /// <summary>At the Login scene: logs in with LobbyLogin as alice (id 7, 250.5, avatar 3), as a person would; the lobby opens.</summary>
+    public static void LobbyLogin()
+    {
+        Do("type Canvas/LoginCanvas/Username alice", "type Canvas/LoginCanvas/Password secret1", "click Canvas/LoginCanvas/LobbyLogin", "wait 0.1",
+            "web password_encryption {\"status\":1,\"password\":\"ENC\"}", "wait 0.1",
+            "reply Login {\"databaseGameStatus\":0,\"userDetailId\":7,\"username\":\"alice\",\"amount\":250.5,\"useravtar\":3}", "wait 0.3");
     }
 
     /// <summary>Runs input lines as a person would type them.</summary>

@@ -21,7 +21,6 @@ public class ShanTests
         Play.Start();
         UserStatics.username.Value = "amy";
         UserStatics.realMoney.Value = 5000;
-        GameStatics.PlayerDisconnected = 0;
         GameplaySfsEvents.roomName = string.Empty;
         SFS.Login("amy", "", GameStatics.LoginZone, null, null);
         Play.Do("wait 0.1");
@@ -275,6 +274,16 @@ public class ShanTests
     }
 
     [Fact]
+    public void WinnerReachesAWatcherWhoJoinedWithNoOpenCards()
+    {
+        Table();
+        Do("push Winner {'roomName':'T1','winner':['cat'],'playerName':['cat'],'winLoss':['win'],'scores':[9],'playerCards':['2,3,4'],'bankerPot':470,'payoutValue':[2],'winnerName':['cat'],'winAmount':[30],'winLossAmount':[30]}", "wait 4.2");
+        Assert.True(Shown(Seats + "Seat0/Banker"));
+        Assert.Equal("9", Play.Text(Seats + "Seat2/Score"));
+        Assert.True(Shown(Seats + "Seat2/Winner"));
+    }
+
+    [Fact]
     public void ChatShowsEachMessageOverItsSendersSeat()
     {
         Seated();
@@ -307,8 +316,10 @@ public class ShanTests
         Assert.Single(GameServer.Requests, r => r.Cmd == "UserLeavesRoom");
         Do("wait 0.2", "push DisconnectLogin {'message':'Signed in elsewhere'}", "wait 0.1");
         Assert.Equal("Login", Player.activeScene);
-        Assert.Equal(1, GameStatics.PlayerDisconnected);
-        Assert.Equal("Signed in elsewhere", GameStatics.PlayerDisconnectedText);
+        Assert.Equal("Signed in elsewhere", Play.Text("Canvas/Alert"));
+        Play.LobbyLogin();
+        Do("click Canvas/Games/ShanLobby", "wait 6", "drop", "wait 0.1");
+        Assert.True(Shown("Canvas/ConnectionLost"));
     }
 
     [Fact]

@@ -13,18 +13,27 @@ public class SlotTests
     // Symbols 1-7 are the regular cards, 8 the wild, 9 the scatter, 10 the bonus card.
     const string Grid = "1,2,3,4,5, 8,9,10,6,7, 1,1,1,1,1";
 
-    /// <summary>Logs in as PreLoadAssets' caller would have, then opens the slot game as PreLoadAssets does.</summary>
-    static void Open(string themesFolder = null)
+    /// <summary>
+    /// Logs in to the lobby zone as user 7 with 1000 and opens the slot game with the theme it starts with;
+    /// fromLobby: logs in with LobbyLogin and taps the lobby's slot title instead, as a person would.
+    /// </summary>
+    static void Open(string themesFolder = null, bool fromLobby = false)
     {
         Play.Start();
         Debug.lines.Clear();
         BetLine.collection.Clear();
         SlotTheme.themesFolder = themesFolder ?? Path.Combine(Path.GetTempPath(), "no-slot-themes");
+        if (fromLobby)
+        {
+            Play.Do("wait 4.1");
+            Play.LobbyLogin();
+            Play.Do("click Canvas/Games/SlotGame", "wait 5");
+            return;
+        }
         UserStatics.userId.Value = 7;
         UserStatics.realMoney.Value = 1000;
         SFS.Login("player7", "", GameStatics.LobbyZone, null, null);
         Play.Do("wait 0.2");
-        SlotMachine.currentThemeKey = "barbarian";
         SceneManager.LoadScene("SlotGame");
         Play.Do("wait 0.1");
     }
@@ -43,7 +52,8 @@ public class SlotTests
     [Fact]
     public void SpinSendsTheBetAndShowsTheReplyOnTheReels()
     {
-        Open();
+        Open(fromLobby: true);
+        Assert.Equal("250.50", Play.Text(S + "Hud/Funds"));
         Play.Do("click " + S + "Controls/BetMinus", "click " + S + "Controls/BetPlus", "click " + S + "Controls/LinesMinus");
         Play.Do("reply SlotSpin " + Reply(Grid, 600, 1552, ",\"isPayline\":true,\"payLines\":[\"Line 1\",\"Line 4\"],\"payLineIndex\":[0,3]"));
         Play.Do("click " + S + "Controls/Spin", "wait 0.5");

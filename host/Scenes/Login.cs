@@ -29,6 +29,7 @@ public static partial class Host
         lobbyLogin.usernameField = member.username;
         lobbyLogin.passwordField = member.password;
         lobbyLogin.loginButon = Btn("LobbyLogin", login);
+        lobbyLogin.avatarSprites = LobbyAvatars();
         lobbyLogin.loadingIndicator = member.loadingIndicator = loading;
         Btn("Facebook", login, member.StartingToInitializeFb);
         member.emailRegistrationButton = Btn("EmailRegistration", login, member.Email_registration_button);

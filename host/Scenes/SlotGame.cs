@@ -2,7 +2,6 @@
 // the online theme "panda" (downloaded from SlotTheme.themesFolder), the line renderer's pool, the spin controls,
 // the win effects, free spins, the wheel of fortune, the jackpot, and the info panel with paytable and history.
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,19 +12,6 @@ public static partial class Host
     // The 25 bet lines of the 5x3 grid: the row (0 at the top) the line crosses on each reel.
     static readonly string[] slotLines = ("11111 00000 22222 01210 21012 00100 22122 12221 10001 01110 21112 10101 12121 " +
         "01010 21212 11011 11211 02020 20202 00200 22022 02220 20002 12021 10201").Split(' ');
-
-    /// <summary>Opens the slot game as the lobby's slot title does (theme "barbarian"), as user ID with FUNDS, logged in to the lobby zone.</summary>
-    [Command("slots")]
-    static void OpenSlots(string args)
-    {
-        var (id, funds) = Split(args);
-        UserStatics.userId.Value = int.Parse(id);
-        UserStatics.realMoney.Value = double.Parse(funds, CultureInfo.InvariantCulture);
-        SFS.Login("player" + id, "", GameStatics.LobbyZone, null, e => Debug.Log("login failed: " + e));
-        Player.Run(0.2f);
-        SlotMachine.currentThemeKey = "barbarian";
-        UnityEngine.SceneManagement.SceneManager.LoadScene(GameStatics.SlotScene);
-    }
 
     [Scene("SlotGame")]
     static void SlotGameScene()

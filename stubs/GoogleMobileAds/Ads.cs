@@ -55,7 +55,13 @@ namespace GoogleMobileAds.Api
             });
         }
         public bool IsLoaded() => loaded && !destroyed;
-        public void Show() { if (IsLoaded()) MobileAds.Note(kind + " shown"); }
+        /// <summary>A shown interstitial is used up; a banner stays loaded.</summary>
+        public void Show()
+        {
+            if (!IsLoaded()) return;
+            MobileAds.Note(kind + " shown");
+            if (this is InterstitialAd) loaded = false;
+        }
         public void Destroy() { destroyed = true; loaded = false; MobileAds.Note(kind + " destroyed"); }
     }
 
