@@ -3,8 +3,9 @@ using System.Collections;
 using SimpleJSON;
 using UnityEngine;
 
-// The game's web services, in the folder WebServices.folder at SFS.databaseAddress. Each request is sent when it is made and calls back once, on a later
-// frame: with the answer when its "status" is 1, else with the answer's "message" (or the HTTP error).
+// The game's web services, in the folder WebServices.folder at SFS.databaseAddress. Each request is sent when it is
+// made and calls back once, on a later frame: with the answer when its "status" is 1, else with the answer's "message"
+// (or the HTTP error).
 public static class WebServices
 {
     /// <summary>The folder of the web services on the game's server: WEB_SERVICES, else web_service.</summary>
