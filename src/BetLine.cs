@@ -36,6 +36,14 @@ public class BetLine : MonoBehaviour
 		SetLinearIndexes();
 	}
 
+	// A destroyed line (its scene unloaded) leaves the collection; a disabled one keeps its place.
+	void OnDestroy()
+	{
+		string key = string.Format("bl{0}x{1}", gridSize.x, gridSize.y);
+		if(collection.ContainsKey(key))
+			collection[key].Remove(this);
+	}
+
 	public void SetLinearIndexes()
 	{
 		indexes.Clear();

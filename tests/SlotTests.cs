@@ -272,5 +272,10 @@ public class SlotTests
         Assert.Equal(25, BetLine.GetList(5, 3, 30).Count);
         Assert.Equal(new[] { 0, 6, 12, 8, 4 }, BetLine.GetList(5, 3, 25)[3].indexes);
         Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => BetLine.GetList(3, 3, 9));
+        // Loaded again, the scene's lines take the place of the destroyed ones.
+        SceneManager.LoadScene("SlotGame");
+        Play.Do("wait 0.1");
+        Assert.Equal(25, BetLine.GetList(5, 3, 30).Count);
+        Assert.True(BetLine.GetList(5, 3, 1)[0] != null);
     }
 }
