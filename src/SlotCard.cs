@@ -19,6 +19,8 @@ public class SlotCard:MonoBehaviour
     public GameObject RandomAnimation;
     public int[] multipliers = new int[4];
     public int serialCount = -1;
+    // The copies of Anim1 the last SetState put under bubbleParent; the next SetState destroys them.
+    List<GameObject> bubbles = new List<GameObject>();
     
     void OnEnable() 
     {
@@ -53,6 +55,7 @@ public class SlotCard:MonoBehaviour
     {
         List<GameObject> animsList = new List<GameObject>();
         List<GameObject> animsList_ = new List<GameObject>();
+        foreach (GameObject b in bubbles) Destroy(b);
 
         int number = 0;
         Transform t;
@@ -119,6 +122,7 @@ public class SlotCard:MonoBehaviour
             }
            
         }
+        bubbles = animsList_;
     }
 
 
