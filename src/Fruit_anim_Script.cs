@@ -25,21 +25,24 @@ public class Fruit_anim_Script : MonoBehaviour
 	IEnumerator animate_fruit()
 	{
 		// Any scope other than Eulers or Scale ends the coroutine at once.
+		// Each pass tweens out and back, 0.2 s apart, so a pass adds 0.4 s to time.
 		switch (scope) {
 		case Scope.Eulers:
 			while (time <= duration) {			
-			time += Time.deltaTime;
+			time += 0.4f;
 			rotate = new Eulers (target.transform, From, to, duration, false);			
 					yield return new WaitForSeconds (0.2f);
 			rotate = new Eulers (target.transform, to, From, duration, false);			
+					yield return new WaitForSeconds (0.2f);
 			}
 			yield break;
 		case Scope.Scale:
 			while (time <= duration) {			
-				time += Time.deltaTime;
+				time += 0.4f;
 				scale = new Scale (target.transform, From, to, duration);
 				yield return new WaitForSeconds (0.2f);
 				scale = new Scale (target.transform, to, From, duration);
+				yield return new WaitForSeconds (0.2f);
 			}
 			yield break;
 		}
