@@ -172,17 +172,22 @@ public class BaccaratTests
     [Fact]
     public void DoubleAndRepeatPastTheBalanceShowTheBalancePanel()
     {
-        Enter(Details.Replace("5000.0", "1200.0"));
-        Play.Do("click Canvas/Chips/Chip500", "click Canvas/Player", "click Canvas/Double");
+        // 300 on the table and 400 left: doubling takes only 300 more.
+        Enter(Details.Replace("5000.0", "700.0"));
+        Play.Do("click Canvas/Chips/Chip100", "click Canvas/Player", "click Canvas/Player", "click Canvas/Player", "click Canvas/Double");
+        Assert.False(Shown("Canvas/LowBalance"));
+        Assert.Equal("600", Play.Text("Canvas/Play"));
+        Assert.Equal("100", Play.Text("Canvas/Balance"));
+        Play.Do("click Canvas/Double");
         Assert.True(Shown("Canvas/LowBalance"));
-        Assert.Equal("500", Play.Text("Canvas/Play"));
+        Assert.Equal("600", Play.Text("Canvas/Play"));
 
-        Play.Do("click Canvas/LowBalance/Ok", "click Canvas/Player", Deal.Replace("4800.0", "700.0"), "click Canvas/Deal", "wait 8");
+        Play.Do("click Canvas/LowBalance/Ok", Deal.Replace("4800.0", "500.0"), "click Canvas/Deal", "wait 8");
         Play.Do("click Canvas/Repeat");
         Assert.True(Shown("Canvas/LowBalance"));
         Assert.Empty(Chips("Player"));
         Assert.Empty(BaccaratBets.PlayerCategory.betStorage);
-        Assert.Equal("700", Play.Text("Canvas/Balance"));
+        Assert.Equal("500", Play.Text("Canvas/Balance"));
     }
 
     [Fact]

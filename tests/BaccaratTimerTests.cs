@@ -164,22 +164,23 @@ public class BaccaratTimerTests
     [Fact]
     public void DoubleDoublesWithinTheBalanceAndClearRefundsEverything()
     {
-        Enter(money: 3000);
+        Enter(money: 1500);
         Open();
         Play.Do("click " + T + "Double");
-        Assert.Equal("3000", Play.Text(T + "Balance"));
+        Assert.Equal("1500", Play.Text(T + "Balance"));
         Bet("500", "Player");
         Bet("100", "Tie");
         Assert.Equal("double", Play.Find(T + "Double").GetComponent<Image>().sprite.name);
+        // 600 staked and 900 left: doubling takes only 600 more.
         Play.Do("click " + T + "Double");
         Assert.Equal("1200", Play.Text(T + "Play"));
-        Assert.Equal("1800", Play.Text(T + "Balance"));
+        Assert.Equal("300", Play.Text(T + "Balance"));
         Assert.Equal(1000, BaccaratBets.GetCategory(BetType.Player).TotalBet);
         Play.Do("click " + T + "Double");
         Assert.True(Shown("LessBalance"));
         Assert.Equal(1200, BaccaratBets.GetTotalBet());
         Play.Do("click " + T + "Clear");
-        Assert.Equal("3000", Play.Text(T + "Balance"));
+        Assert.Equal("1500", Play.Text(T + "Balance"));
         Assert.Equal("0", Play.Text(T + "Play"));
         Assert.Empty(Stack("Player"));
         Assert.Empty(Stack("Tie"));

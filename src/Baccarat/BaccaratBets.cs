@@ -148,8 +148,8 @@ namespace Baccarat
         public static event System.Action OnBetsClear;
 
         /// <summary>
-        /// Doubles every chip in place. The check uses the doubled total, but only the current
-        /// total is debited.
+        /// Doubles every chip in place. The table limit is checked with the doubled total; the
+        /// balance needs to cover only the current total, which is all that is debited.
         /// </summary>
         public static void OnDoubleBets()
         {
@@ -170,9 +170,9 @@ namespace Baccarat
                 GameUI._GameUIInstance.alertPanelText2.text = "Please place lesser chip\nvalues.";
                 return;
             }
-            // Compares the doubled total with a balance that still excludes the chips already on
-            // the table.
-            if (sum > getPlayerBalance)
+            // The balance already excludes the chips on the table, so it needs to cover one more
+            // total only. Example: 300 on the table and 400 left doubles to 600.
+            if (GetTotalBet() > getPlayerBalance)
             {
                 Debug.Log("you don't have suffiecient amount--");
                 GameUI._GameUIInstance.lessSufficientBalance.SetActive(true);

@@ -156,9 +156,9 @@ namespace BaccaratTimer
         }
 
         /// <summary>
-        /// Doubling needs the doubled total within the table limit and within the balance. Only the
-        /// added half is debited. Example: 300 staked doubles to 600 and takes 300 from the
-        /// balance.
+        /// Doubling needs the doubled total within the table limit and the added half within the
+        /// balance, which is all that is debited. Example: 300 staked doubles to 600 and takes 300
+        /// from the balance.
         /// </summary>
         public static void OnDoubleBets()
         {
@@ -176,7 +176,7 @@ namespace BaccaratTimer
                 GameUI._GameUIInstance.alertPanelText2.text = "Please place lesser chip\nvalues.";
                 return;
             }
-            else if (currentBets > getPlayerBalance)
+            else if (GetTotalBet() > getPlayerBalance)
             {
                 Debug.Log("you don't have suffiecient amount--");
                 GameUI._GameUIInstance.lessSufficientBalance.SetActive(true);
