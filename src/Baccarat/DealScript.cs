@@ -18,7 +18,7 @@ namespace Baccarat
 
                 }
 
-                if (GameUI._GameUIInstance.executeDeal && GameUI._GameUIInstance.playerCoinParent.transform.childCount > 0 || GameUI._GameUIInstance.bankerCoinParent.transform.childCount > 0 || GameUI._GameUIInstance.tieCoinParent.transform.childCount > 0)
+                if (GameUI._GameUIInstance.executeDeal && (GameUI._GameUIInstance.playerCoinParent.transform.childCount > 0 || GameUI._GameUIInstance.bankerCoinParent.transform.childCount > 0 || GameUI._GameUIInstance.tieCoinParent.transform.childCount > 0))
                 {
                     // Input is locked before the request, so no chips can be added and no second
                     // deal can start while the round runs.
