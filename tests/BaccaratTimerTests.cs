@@ -60,17 +60,18 @@ public class BaccaratTimerTests
         Play.Do("wait 3.1");
         Assert.False(Shown("PlaceYourBets"));
         Assert.Equal("52", Play.Text(T + "Clock"));
+        // The table locks at 50 s, inside the 53 s bet window; the last call follows at 55 s.
         Play.Do("wait 41.6");
-        Assert.False(Shown("LastChance"));
-        Play.Do("wait 0.4");
-        Assert.True(Shown("LastChance"));
-        Play.Do("wait 4.6");
         Assert.False(Shown("NoMoreBets"));
         Assert.True(Object.FindObjectOfType<GameUI>().allowCoinInstance);
         Play.Do("wait 0.4");
         Assert.True(Shown("NoMoreBets"));
         Assert.False(Object.FindObjectOfType<GameUI>().allowCoinInstance);
         Assert.True(Shown("Player/Mask"));
+        Play.Do("wait 4.6");
+        Assert.False(Shown("LastChance"));
+        Play.Do("wait 0.4");
+        Assert.True(Shown("LastChance"));
     }
 
     [Fact]
@@ -241,7 +242,7 @@ public class BaccaratTimerTests
     {
         Enter();
         // 12 s into a 50 s session with a 44 s bet window: backups at 15 and 25 s (10 s is past),
-        // last chance at 43 rounded to 45 s, no more bets at 45 s, cards at 50 s.
+        // no more bets at 43 rounded to 45 s, last chance at 45 s, cards at 50 s.
         Open(elapsed: 12, betPlacedTime: 44, sessionCreationOn: 50);
         Bet("100", "Player");
         Play.Do("wait 2.8");

@@ -110,7 +110,7 @@ namespace BaccaratTimer
                 try
                 {
                     sessionStartTime =
-                        DateTime.Parse(SFSExt.GetString(dataObj, "sessionCreationTime"));
+                        DateTime.Parse(SFSExt.GetString(dataObj, "sessionCreationTime"), System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (Exception)
                 {
@@ -120,7 +120,7 @@ namespace BaccaratTimer
 
                 try
                 {
-                    currentTime = DateTime.Parse(SFSExt.GetString(dataObj, "serverCurrentTime"));
+                    currentTime = DateTime.Parse(SFSExt.GetString(dataObj, "serverCurrentTime"), System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (Exception)
                 {
@@ -158,9 +158,7 @@ namespace BaccaratTimer
                 // from now. Example: 53 gives 52, rounded to 50; at 12 s elapsed that is 38 s
                 // left.
                 int secondsLeftForBetLock = (betPlacedTime - 1).RoundTo(5) - sessionElapsedTime;
-                // This uses the stored backendData value rather than the local default, so if the
-                // key is missing the stored value, not 60, decides when cards show.
-                int secondsLeftForShowingCards = backendData.sessionCreationOn - sessionElapsedTime;
+                int secondsLeftForShowingCards = sessionCreationOn - sessionElapsedTime;
                 // Example: with 60 s sessions, 55 rounded to 55; at 12 s elapsed the last call is
                 // 43 s away.
                 int secondsLeftForLastCall = (sessionCreationOn - 5).RoundTo(5)- sessionElapsedTime;
@@ -200,10 +198,10 @@ namespace BaccaratTimer
                 // still open; joining late skips them.
                 if (secondsLeftForBetLock > 0)
                 {
-                    // Nomorebets fires at the last-call time and LastCallToBet at the bet-lock
-                    // time, so the method names and their times are crossed.
-                    GameClock.AddEvent(new ClockEvent(GameClock.GetFutureTime(secondsLeftForLastCall), Nomorebets));
-                    GameClock.AddEvent(new ClockEvent(GameClock.GetFutureTime(secondsLeftForBetLock), LastCallToBet));
+                    // Nomorebets locks the table and sends the stake at the bet-lock time, inside
+                    // the bet window; LastCallToBet shows its banner at the last-call time.
+                    GameClock.AddEvent(new ClockEvent(GameClock.GetFutureTime(secondsLeftForBetLock), Nomorebets));
+                    GameClock.AddEvent(new ClockEvent(GameClock.GetFutureTime(secondsLeftForLastCall), LastCallToBet));
 
                     for (int i = 0; i < backUpStartTimes.Count; i++)
                     {
