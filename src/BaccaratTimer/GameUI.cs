@@ -264,9 +264,6 @@ namespace BaccaratTimer
             while (backendData.betPlacedTime >= 0)
             {
                 _GameUIInstance.timerText.text = backendData.betPlacedTime.ToString();
-                // The loop ends with betPlacedTime at -1, so the check after it never passes once
-                // the loop has run. It passes only if the loop did not run because the value was
-                // already negative.
                 backendData.betPlacedTime--;
 
                 if (backendData.betPlacedTime == 10)
@@ -284,9 +281,10 @@ namespace BaccaratTimer
 
                 yield return new WaitForSeconds(1);
             }
-            // Dealing and saving the last bets need the count to be exactly 3 as well. Cards are
-            // allocated before the bets are saved and cleared.
-            if (backendData.betPlacedTime == 0 && _count == 3)
+            // The loop ends with betPlacedTime below zero. Dealing and saving the last bets need the
+            // count to be exactly 3 as well. Cards are allocated before the bets are saved and
+            // cleared.
+            if (backendData.betPlacedTime < 0 && _count == 3)
             {
                 CardAnimPositions._card.allocateCard();
                 BaccaratBets.SaveLastBets();
