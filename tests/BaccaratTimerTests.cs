@@ -60,17 +60,18 @@ public class BaccaratTimerTests
         Play.Do("wait 3.1");
         Assert.False(Shown("PlaceYourBets"));
         Assert.Equal("52", Play.Text(T + "Clock"));
+        // The table locks at 50 s, inside the 53 s bet window; the last call follows at 55 s.
         Play.Do("wait 41.6");
-        Assert.False(Shown("LastChance"));
-        Play.Do("wait 0.4");
-        Assert.True(Shown("LastChance"));
-        Play.Do("wait 4.6");
         Assert.False(Shown("NoMoreBets"));
         Assert.True(Object.FindObjectOfType<GameUI>().allowCoinInstance);
         Play.Do("wait 0.4");
         Assert.True(Shown("NoMoreBets"));
         Assert.False(Object.FindObjectOfType<GameUI>().allowCoinInstance);
         Assert.True(Shown("Player/Mask"));
+        Play.Do("wait 4.6");
+        Assert.False(Shown("LastChance"));
+        Play.Do("wait 0.4");
+        Assert.True(Shown("LastChance"));
     }
 
     [Fact]
@@ -164,22 +165,23 @@ public class BaccaratTimerTests
     [Fact]
     public void DoubleDoublesWithinTheBalanceAndClearRefundsEverything()
     {
-        Enter(money: 3000);
+        Enter(money: 1500);
         Open();
         Play.Do("click " + T + "Double");
-        Assert.Equal("3000", Play.Text(T + "Balance"));
+        Assert.Equal("1500", Play.Text(T + "Balance"));
         Bet("500", "Player");
         Bet("100", "Tie");
         Assert.Equal("double", Play.Find(T + "Double").GetComponent<Image>().sprite.name);
+        // 600 staked and 900 left: doubling takes only 600 more.
         Play.Do("click " + T + "Double");
         Assert.Equal("1200", Play.Text(T + "Play"));
-        Assert.Equal("1800", Play.Text(T + "Balance"));
+        Assert.Equal("300", Play.Text(T + "Balance"));
         Assert.Equal(1000, BaccaratBets.GetCategory(BetType.Player).TotalBet);
         Play.Do("click " + T + "Double");
         Assert.True(Shown("LessBalance"));
         Assert.Equal(1200, BaccaratBets.GetTotalBet());
         Play.Do("click " + T + "Clear");
-        Assert.Equal("3000", Play.Text(T + "Balance"));
+        Assert.Equal("1500", Play.Text(T + "Balance"));
         Assert.Equal("0", Play.Text(T + "Play"));
         Assert.Empty(Stack("Player"));
         Assert.Empty(Stack("Tie"));
@@ -240,7 +242,7 @@ public class BaccaratTimerTests
     {
         Enter();
         // 12 s into a 50 s session with a 44 s bet window: backups at 15 and 25 s (10 s is past),
-        // last chance at 43 rounded to 45 s, no more bets at 45 s, cards at 50 s.
+        // no more bets at 43 rounded to 45 s, last chance at 45 s, cards at 50 s.
         Open(elapsed: 12, betPlacedTime: 44, sessionCreationOn: 50);
         Bet("100", "Player");
         Play.Do("wait 2.8");
