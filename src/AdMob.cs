@@ -41,6 +41,7 @@ public class AdMob : MonoBehaviour {
 
     void LoadInteristital()
     {
+        if (interstitial != null) interstitial.Destroy();
         interstitial = new InterstitialAd(insterstitialID);
         AdRequest request = new AdRequest.Builder().Build();
         interstitial.OnAdLoaded += Interistial_OnAdLoaded;
@@ -50,6 +51,7 @@ public class AdMob : MonoBehaviour {
     public void InitializeAds()
     {
         Debug.Log("initialize");
+        if (bannerView != null) bannerView.Destroy();
         bannerView = new BannerView(bannerId, new AdSize(320,50), AdPosition.Top);
 
         // Register for ad events.

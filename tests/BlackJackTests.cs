@@ -313,8 +313,8 @@ public class BlackJackTests
         Deal(new[] { "-1,-1", "5,6", "-1,-1" }, new[] { "0", "11", "0" });
         int ads = GoogleMobileAds.Api.MobileAds.log.Count;
         Play.Do("push DealerCondition {\"dealerBlackJack\":false,\"dealerHandValue\":[\"10,20\"],\"dealerCardList\":[\"10,10\"],\"isDealerBust\":false}", Winner, "wait 8");
-        // The first win's interstitial is used up: the second win loads a new one.
-        Assert.Equal(new[] { "interstitial loaded" }, GoogleMobileAds.Api.MobileAds.log.Skip(ads));
+        // The first win's interstitial is used up: the second win destroys it and loads a new one.
+        Assert.Equal(new[] { "interstitial destroyed", "interstitial loaded" }, GoogleMobileAds.Api.MobileAds.log.Skip(ads));
         Play.Do("reply Rebet {\"playerBet\":[0,20,0]}", "click Canvas/Buttons/Rebet", "wait 3.5");
         Assert.Equal(3, GameServer.Requests.Count(r => r.Cmd == "PlayerDeal"));
         Assert.Equal(20, Sent("PlayerDeal").GetDouble("slot2DealBet"));

@@ -49,8 +49,9 @@ public class HelpersTests
         MobileAds.failNextLoads = 2;
         AdMob.instance.ShowBanner();
         Play.Do("wait 0.2");
-        Assert.Equal(new[] { "interstitial failed to load", "interstitial loaded", "interstitial shown",
-            "banner failed to load", "banner failed to load", "banner loaded", "banner shown" }, MobileAds.log);
+        // Each new ad destroys the one it replaces.
+        Assert.Equal(new[] { "interstitial failed to load", "interstitial destroyed", "interstitial loaded", "interstitial shown",
+            "banner failed to load", "banner destroyed", "banner failed to load", "banner destroyed", "banner loaded", "banner shown" }, MobileAds.log);
     }
 
     [Fact]
