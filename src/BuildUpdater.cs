@@ -82,19 +82,19 @@ public class BuildUpdater : MonoBehaviour
 
 
 	/// <summary>
-	/// Numeric comparison only when both strings parse as floats, e.g. "1.2" vs "1.1" is outdated.
-	/// Multi-dot versions like "1.2.3" fail to parse and fall back to plain inequality, so any
+	/// Compared part by part when both strings parse as versions, e.g. "1.10" vs "1.9" or "1.2.1" vs
+	/// "1.2" is outdated. Strings that fail to parse, like "2", fall back to plain inequality, so any
 	/// difference counts as outdated.
 	/// </summary>
 	void CheckVersion()
 	{
         bool isOutdated = false;
 
-		float latVer = -1, curVer = -1;
+		Version latVer, curVer;
 
-		if (float.TryParse(latestVersion, out latVer) && float.TryParse(currentVersion, out curVer))
+		if (Version.TryParse(latestVersion, out latVer) && Version.TryParse(currentVersion, out curVer))
 		{
-			// try parse as float
+			// compare as versions
 			if (latVer > curVer) isOutdated = true;
 		}
 		else if (!latestVersion.Equals(currentVersion))
@@ -115,7 +115,8 @@ public class BuildUpdater : MonoBehaviour
 				Popup.Show("Update Available", "An update is ready to install.\nInstall now for the best experience", "Install",
 					() => AndroidDownloadManager.OpenFile(androidDownloadId));
 			}
-			else
+			// A download still running is left to Download_c; a failed one is offered again.
+			else if (AndroidDownloadManager.GetStatus(androidDownloadId).Contains("FAILED"))
 			{
 				DownloadPrompt();
 			}
@@ -133,7 +134,7 @@ public class BuildUpdater : MonoBehaviour
     }
 
 	/// <summary>
-	/// Polls the download once a second until it reports success, then opens the file.
+	/// Polls the download once a second until it reports success, then opens the file, or failure.
 	/// </summary>
 	IEnumerator Download_c()
 	{
@@ -154,6 +155,12 @@ public class BuildUpdater : MonoBehaviour
 				if (AndroidDownloadManager.GetStatus(androidDownloadId).Contains("SUCCESS"))
 				{
 					AndroidDownloadManager.OpenFile(androidDownloadId);
+					break;
+				}
+
+				if (AndroidDownloadManager.GetStatus(androidDownloadId).Contains("FAILED"))
+				{
+					Toast.Show("Download failed.");
 					break;
 				}
 

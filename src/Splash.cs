@@ -39,6 +39,7 @@ public class Splash : MonoBehaviour
             }
             else
             {
+                LoaderObject.SetActive(false);
                 noInternetPopup.SetActive(true);
             }
         });
@@ -53,6 +54,7 @@ public class Splash : MonoBehaviour
         WWW checkUpdatesRequest = new WWW("http://" + SFS.databaseAddress + "/primecasino_admin/index.php/Web_service/get_version_blackjack", form);
         Debug.Log("http://" + SFS.databaseAddress + "/primecasino_admin/index.php/Web_service/get_version_blackjack");
         yield return checkUpdatesRequest;
+        LoaderObject.SetActive(false);
         Debug.Log("---------------------------" + checkUpdatesRequest.text);
         if (checkUpdatesRequest.error == null)
         {
@@ -61,12 +63,14 @@ public class Splash : MonoBehaviour
             if (jsonData["status"].AsInt == 1)
             {
                
-                float version = float.Parse(Application.version);
-                float newVserionCode = jsonData["app_version"].AsFloat;
+                // Compared part by part (1.10 is newer than 1.9); a version that does not parse offers no update.
+                System.Version version, newVserionCode;
+                System.Version.TryParse(Application.version, out version);
+                System.Version.TryParse(jsonData["app_version"].Value, out newVserionCode);
                 url = jsonData["app_link"].Value;
                 print("Current Version : " + version);
                 print("Latest Version : " + newVserionCode);
-                if (version < newVserionCode)
+                if (version != null && version < newVserionCode)
                 {
                     LoadingIndicator.StaticInstance.RemoveProccess("update");
                     updateRequiredPopup.SetActive(true);

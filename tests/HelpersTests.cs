@@ -97,6 +97,20 @@ public class HelpersTests
     }
 
     [Fact]
+    public void FailedDownloadEndsTheWaitAndIsOfferedAgain()
+    {
+        GameObject scene = Scene();
+        Application.version = "1.0";
+        Host.Add<BuildUpdater>("BuildUpdater", scene);
+        Play.Do("resume", "web get_version_blackjack {\"status\":1,\"app_version\":\"1.5\"}", "click Canvas/Popup/Button1", "wait 1.1");
+        Play.Do("web Tripplechance.apk !404 Not Found", "wait 1");
+        Assert.Null(Play.Find("Canvas/Loading/Overlay"));
+        Assert.Equal("Download failed.", Play.Text("Canvas/Toast/Message"));
+        Play.Do("resume");
+        Assert.Equal("Download", Play.Text("Canvas/Popup/Button1/Text"));
+    }
+
+    [Fact]
     public void VersionCompareIsNumericWhenBothParseElseAnyDifference()
     {
         GameObject scene = Scene();
@@ -109,6 +123,12 @@ public class HelpersTests
             Play.Do("resume");
             Assert.True(PopupShown == outdated, latest);
         }
+        Application.version = "1.9";
+        Popup.Dismiss();
+        updater.latestVersion = "1.10";
+        Play.Do("resume");
+        Application.version = "1.0";
+        Assert.True(PopupShown);
         // A failed request leaves no version, so the next resume asks again.
         Popup.Dismiss();
         updater.latestVersion = "";

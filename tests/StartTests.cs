@@ -48,6 +48,20 @@ public class StartTests
     }
 
     [Fact]
+    public void VersionsCompareByPartsAndTwoDotsNeedNoFloat()
+    {
+        foreach (var (current, latest) in new[] { ("1.9", "1.10"), ("1.2.3", "1.2.4") })
+        {
+            Application.version = current;
+            Play.Start();
+            Play.Do("web " + Version + " {\"status\":1,\"app_version\":\"" + latest + "\",\"app_link\":\"x\"}", "wait 2.1");
+            Application.version = "1.0";
+            Assert.NotNull(Play.Find("Canvas/UpdateRequiredPopup"));
+            Assert.Null(Play.Find("Canvas/Loading/Overlay"));
+        }
+    }
+
+    [Fact]
     public void HttpErrorShowsNoInternetAndRetryAsksAgain()
     {
         Play.Start();
