@@ -37,6 +37,7 @@ public class DownloadingAssetBundle : MonoBehaviour
 		yield return bundleWWW;
 		
 		assetBundle = bundleWWW.assetBundle;
+		bundleWWW.Dispose();
 
 		Debug.Log("Downloading Scene.......");
 
@@ -67,6 +68,7 @@ public class DownloadingAssetBundle : MonoBehaviour
 		Debug.Log("Scene Downloading.....");
 
 		AssetBundle bundle = DownloadHandlerAssetBundle.GetContent(req);
+		req.Dispose();
 		 if(bundle.isStreamedSceneAssetBundle)
 		{
 			string[] sceneNames = bundle.GetAllScenePaths();

@@ -121,7 +121,7 @@ public class SupportScript : MonoBehaviour {
         dict.Add("deviceType", "android");
         dict.Add("supportMessage", queryField.text);
 
-        UnityWebRequest request = UnityWebRequest.Post(supportService, dict);//Path where you pass parameter to backend
+        using UnityWebRequest request = UnityWebRequest.Post(supportService, dict);//Path where you pass parameter to backend
 
         Debug.Log("Web : " + supportService);
 
@@ -129,9 +129,10 @@ public class SupportScript : MonoBehaviour {
 
         print(request.downloadHandler.text);//this is the response from backend
 
-        if (request.isNetworkError)//In case if request fails then this will execute
+        if (request.isNetworkError || request.isHttpError)//In case if request fails then this will execute
         {
             print("error in service!!"); //Error msg
+            error.text = "Failed to send, try again!";
             yield break;
         }
 
@@ -171,6 +172,6 @@ public class SupportScript : MonoBehaviour {
  
    private bool IsValidEmail(string email)
     {
-        return Regex.IsMatch(email, @"^[\w!#$%&'*+\-/=?\^_`{|}~]+(\.[\w!#$%&'*+\-/=?\^_`{|}~]+)*@((([\-\w]+\.)+[a-zA-Z]{2,4})|(([0-9]{1,3}\.){3}[0-9]{1,3}))\z");
+        return Regex.IsMatch(email, @"^[\w!#$%&'*+\-/=?\^_`{|}~]+(\.[\w!#$%&'*+\-/=?\^_`{|}~]+)*@((([\-\w]+\.)+[a-zA-Z]{2,})|(([0-9]{1,3}\.){3}[0-9]{1,3}))\z");
     }
 }

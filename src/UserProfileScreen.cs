@@ -112,8 +112,10 @@ public class UserProfileScreen : MonoBehaviour
 
     void OnUpdateProfileButtonClick()
     {
-        // Assumes an avatar is selected; selectedItem is static and null until some item has been
-        // selected.
+        // Sends nothing until an avatar is selected; selectedItem is static and null until some item
+        // has been selected.
+        if (AvatarItem.selectedItem == null)
+            return;
         GameHandlers.User.EditProfileInfo(AvatarItem.selectedItem.Id, OnEditProfile, OnEditProfileFail);
         LoadingIndicator.StaticInstance.AddProccess("editPro", LoadingIndicator.LoadingMessage.HIDDEN);
     }
