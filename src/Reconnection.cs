@@ -21,6 +21,8 @@ public class Reconnection : MonoBehaviour
 
     public void OnRetryClick()
     {
+        // A check still running from an earlier click is replaced, not run alongside.
+        StopAllCoroutines();
         // Started and stopped at once by name, so the 15 second fallback to the lobby does not
         // stay pending here.
         StartCoroutine("EndConnection");

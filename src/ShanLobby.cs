@@ -46,6 +46,7 @@ public class ShanLobby : MonoBehaviour
         }, (string error) =>
         {
             Debug.Log("Error while switching zone!!");
+            OnConnectToSfsFail(error);
         });
     }
     void OnConnectToSfs(Room room)
@@ -91,6 +92,8 @@ public class ShanLobby : MonoBehaviour
         }, (string error) =>
         {
             Debug.Log("error while switching room!!");
+            loadingIndicator.RemoveProccess("join");
+            Toast.Show(error);
         });
     }
 
@@ -115,6 +118,7 @@ public class ShanLobby : MonoBehaviour
         yield return ping;
         if (string.IsNullOrEmpty(ping.error))
         {
+            ping.Dispose();
             Debug.Log("Connected!!");
             yield return new WaitForSeconds(4);
             if (isNetConnetced)
@@ -130,6 +134,7 @@ public class ShanLobby : MonoBehaviour
         }
         else
         {
+            ping.Dispose();
             isNetConnetced = true;
             // Scheduled game clock events are cleared on a drop.
             GameClock.RemoveAllEvents();
@@ -179,6 +184,8 @@ public class ShanLobby : MonoBehaviour
     void OnJoinRoom(Room room)
     {
         loadingIndicator.RemoveProccess("reCon_g");
+        // Back in the lobby room, internet watching starts again for a later drop.
+        StartCoroutine(ConnectToInternet_c());
         Debug.Log("room joined successfully!!");
     }
     void OnJoinRoomFailure(string error)

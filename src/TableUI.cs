@@ -114,6 +114,9 @@ public class TableUI : MonoBehaviour
     /// </summary>
     public void SetPlayerSeat()
     {
+        // The layout of an earlier seat count is hidden, so only one layout shows.
+        if (seatContainor != null && seatContainor != GetSeatContainor(GameStatics.maxSeatnumber)) seatContainor.SetActive(false);
+        if (selectSeatContainor != null && selectSeatContainor != GetSelectSeatContainor(GameStatics.maxSeatnumber)) selectSeatContainor.SetActive(false);
         seatContainor = GetSeatContainor(GameStatics.maxSeatnumber);
         selectSeatContainor = GetSelectSeatContainor(GameStatics.maxSeatnumber);
         seatContainorPos = GetPlayerPos(GameStatics.maxSeatnumber);

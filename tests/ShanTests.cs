@@ -102,6 +102,12 @@ public class ShanTests
         Assert.False(Shown("Canvas/Table/SelectSeats4/Seat0"));
         Assert.True(Shown("Canvas/Table/SelectSeats4/Seat1"));
         Assert.False(Shown("Canvas/Table/Seats6"));
+        TableUI.instance.enabled = false;
+        GameStatics.maxSeatnumber = 6;
+        TableUI.instance.enabled = true;
+        Assert.True(Shown("Canvas/Table/Seats6"));
+        Assert.False(Shown("Canvas/Table/Seats4"));
+        Assert.False(Shown("Canvas/Table/SelectSeats4"));
     }
 
     [Fact]
@@ -348,6 +354,15 @@ public class ShanTests
         Do("wait 120");
         Assert.Equal("ShanLobby", Player.activeScene);
         Assert.False(Shown("Canvas/MessagePopUp"));
+    }
+
+    [Fact]
+    public void LobbyRejoinsAfterADropThatFollowsAnOutageItOutlived()
+    {
+        Lobby();
+        Do("reply TableList {'tableName':[],'maxPlayers':[],'players':[],'tableStatus':[]}", "wait 4", "web google !offline", "wait 14", "drop", "wait 20");
+        Assert.Equal("Lobby", SFS.currentRoom.Name);
+        Assert.False(Shown("Canvas/Loading/Overlay"));
     }
 
     [Fact]
