@@ -952,6 +952,6 @@ public class GameplayDataDistribution : MonoBehaviour
 
     public void OnDoneButtonClick()
     {
-        StopCoroutine(StartClock());
+        StopCoroutine("StartClock");
     }
 }

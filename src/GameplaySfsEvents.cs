@@ -828,6 +828,7 @@ public class GameplaySfsEvents : MonoBehaviour
 
         if (string.IsNullOrEmpty(ping.error))
         {
+            ping.Dispose();
             Debug.Log("Connected!!");
             yield return new WaitForSeconds(4);
             if (isNetConnetced)
@@ -844,6 +845,7 @@ public class GameplaySfsEvents : MonoBehaviour
         }
         else
         {
+            ping.Dispose();
             isNetConnetced = true;
             // Scheduled game-clock events are cleared while offline, so that timers do not fire
             // against a table state the client can no longer update.

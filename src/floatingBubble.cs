@@ -50,8 +50,8 @@ public class floatingBubble : MonoBehaviour
     {
         restrictedArea = startPosition;
         // Both axes use the same sine, so the object moves along a diagonal of amplitude speed, 5,
-        // around startPosition; z adds the current z, so it is not fixed.
-        restrictedArea += new Vector3(Mathf.Sin(Time.fixedTime) * speed, Mathf.Sin(Time.fixedTime) * speed, this.transform.localPosition.z);
+        // around startPosition; z stays at startPosition's z.
+        restrictedArea += new Vector3(Mathf.Sin(Time.fixedTime) * speed, Mathf.Sin(Time.fixedTime) * speed, 0);
         // Writing the position every frame overrides any move made by bubblefloat.
         transform.localPosition = restrictedArea;
 
