@@ -85,11 +85,14 @@ public class GameplayServerEventsBlackjack : MonoBehaviour
         {
             SFS.Connect(() =>
             {
-                // Logs back in with the stored username and an empty password; Connected fires
-                // again on success.
+                // Logs back in with the stored username and an empty password and rejoins the
+                // game room; Connected fires again once the room is joined.
                 SFS.Login(UserStatics.username.Value, string.Empty, GameStatics.TripleChanceZone, () =>
                 {
-                    LoadingIndicator.StaticInstance.RemoveProccess("reCon_g"); if (Connected != null) Connected();
+                    SFS.JoinRoom(GameStatics.GameRoomTripleChance, (r) =>
+                    {
+                        LoadingIndicator.StaticInstance.RemoveProccess("reCon_g"); if (Connected != null) Connected();
+                    }, OnSFSConnectionLost);
                 }, OnSFSConnectionLost);
             }, OnSFSConnectionLost);
         }, 5f);

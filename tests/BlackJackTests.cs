@@ -349,6 +349,24 @@ public class BlackJackTests
     }
 
     [Fact]
+    public void TheGameEventsRejoinTheRoomWhenTheConnectionComesBack()
+    {
+        Play.Start("blackjack");
+        Play.Do("wait 0.6");
+        UserStatics.username.Value = "ann";
+        SFS.Login("ann", "", GameStatics.LobbyZone, null, null);
+        Play.Do("wait 0.2");
+        int connected = 0;
+        System.Action count = () => connected++;
+        GameplayServerEventsBlackjack.Connected += count;
+        new GameObject("Events").AddComponent<GameplayServerEventsBlackjack>();
+        Play.Do("wait 0.3", "drop", "wait 5.5");
+        GameplayServerEventsBlackjack.Connected -= count;
+        Assert.Equal(GameStatics.GameRoomTripleChance, SFS.currentRoom?.Name);
+        Assert.Equal(2, connected);
+    }
+
+    [Fact]
     public void TheChipShopAsksForItemsWithoutARoomAndListsThem()
     {
         Table();
