@@ -332,7 +332,8 @@ namespace BlackJack
 				// second each on top of the insurance wait. For example, 2 s of insurance plus one
 				// even-money spot gives 3 s before the results.
 				Delayed.Function(() => {
-				
+				// The insurance wait has passed by now, so the even-money wait starts from zero.
+				delay = 0;
 				if (BlackJackStatics.Instance.evenMoneyStatus [0] && CoinsAnimations.Instance.betTotalAmount [0] > 0 &&
 					BlackJackStatics.Instance.evenMoneyStatus [1] && CoinsAnimations.Instance.betTotalAmount [1] > 0 &&
 					BlackJackStatics.Instance.evenMoneyStatus [2] && CoinsAnimations.Instance.betTotalAmount [2] > 0) {
@@ -356,9 +357,8 @@ namespace BlackJack
 				// their time.
 				Delayed.Function(() => {
 					
-				delay += 0.7f;
 				// Clearing Instance.delay here lets the next DealCards_Initially start its
-				// schedule from zero.
+				// schedule from zero. The new-game and rebet buttons follow 0.7 s later.
 				Instance.delay = 0;
 
 				if (BlackJackStatics.Instance.isDealerBust) {
@@ -440,7 +440,7 @@ namespace BlackJack
 						ConditionalUI.Instance.newGame.SetActive (true);
 					}
 					ConditionalUI.Instance.rebetAllowed.SetActive (true);
-				}, delay);
+				}, 0.7f);
 			
 			}, delay);
 		}, delay);
@@ -507,7 +507,9 @@ namespace BlackJack
 					} 
 						
 				Delayed.Function(() => {
-				
+				// The card and insurance waits have passed by now, so the even-money wait starts
+				// from zero.
+				delay = 0;
 				if (BlackJackStatics.Instance.evenMoneyStatus [0] && CoinsAnimations.Instance.betTotalAmount [0] > 0 &&
 					BlackJackStatics.Instance.evenMoneyStatus [1] && CoinsAnimations.Instance.betTotalAmount [1] > 0 &&
 					BlackJackStatics.Instance.evenMoneyStatus [2] && CoinsAnimations.Instance.betTotalAmount [2] > 0) {
@@ -527,7 +529,7 @@ namespace BlackJack
 
 				
 					Delayed.Function(() => {
-					delay += 1f;
+					delay = 1f;
 					Debug.Log ("delay for win animation  : " + delay);
 
 					if (BlackJackStatics.Instance.isDealerBust) {
