@@ -825,6 +825,7 @@ namespace BlackJack
                             TurnChange.Instance.changeTurnPointer();
                             Debug.Log("Stand done!!");
                         }
+                        TurnChange.Instance.changeTurnPointer();
                     }
                     else
                     {
@@ -2253,7 +2254,7 @@ namespace BlackJack
             {
                 if (win[1])
                 {
-                    CardAnimPositions.Instance.splitPair[0].Pointer.GetComponentInChildren<Text>().text = string.Empty;
+                    CardAnimPositions.Instance.splitPair[0].WinAmt.GetComponentInChildren<Text>().text = "Winning Amt : $" + winAmt[1];
                     CardAnimPositions.Instance.splitPair[0].WinAmt.SetActive(true);
                     AudioPlayer.PlaySFX("win", 0);
                 }
