@@ -17,14 +17,14 @@ namespace BlackJack
         public static void DealHandler(string betType, double slot1DealBet, double slot2DealBet, double slot3DealBet, int userId, int gameId, int clientId, Action<SFSObject, Room> onSuccess, Action<string> onFailure)
         {
             SFSObject sFSObject = new SFSObject();
-            sFSObject.PutUtfString("betType", "Deal");
+            sFSObject.PutUtfString("betType", betType);
             // Slot totals are sent as doubles, one per bet slot.
             sFSObject.PutDouble("slot1DealBet", slot1DealBet);
             sFSObject.PutDouble("slot2DealBet", slot2DealBet);
             sFSObject.PutDouble("slot3DealBet", slot3DealBet);
-            sFSObject.PutInt("userId", UserStatics.userId.Value);
-            sFSObject.PutInt("gameId", 4);
-            sFSObject.PutInt("clientId", 1);
+            sFSObject.PutInt("userId", userId);
+            sFSObject.PutInt("gameId", gameId);
+            sFSObject.PutInt("clientId", clientId);
             SFS.CallExtension("PlayerDeal", sFSObject, SFS.currentRoom, onSuccess, onFailure);
 
         }

@@ -171,9 +171,6 @@ namespace BlackJack
                     CoinStacking(2);
                 }
 
-                double value = CoinValue(coinPrefab.tag);
-                grandTotal += value;
-
                 Debug.Log("CoinsToTal : " + coinsTotal);
                 Debug.Log("grandTotal : " + grandTotal);
 
@@ -303,6 +300,7 @@ namespace BlackJack
                 betSlots[index].coinStack.Add(go);
                 betTotalAmount[index] += value;
                 coinsTotal += value;
+                grandTotal += value;
 
                 // When reached through CoinTravel, this 0.2 s check falls inside the 0.3 s click
                 // gate, so no new chip arrives meanwhile.
