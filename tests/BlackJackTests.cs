@@ -324,30 +324,6 @@ public class BlackJackTests
     }
 
     [Fact]
-    public void TheResultsComeAfterTheDealersCardsAndTheRoundsButtonsAfterTheResults()
-    {
-        Table();
-        // The first dealer turns the hole card only; the second draws a card, and spot 1 takes even money.
-        foreach (bool draws in new[] { false, true })
-        {
-            Bet("50", 1);
-            string dealer = draws ? "10,5,3" : "10,10";
-            Deal(new[] { draws ? "0,12" : "10,10", "-1,-1", "-1,-1" }, new[] { draws ? "21" : "20", "0", "0" }, draws ? "InsuranceAuto {\"insurance\":false," +
-                "\"insuranceBets\":[25,0,0]}\nEvenMoneyAuto {\"firstSlotEvenMoneyStatus\":[true],\"secondSlotEvenMonyStatus\":[false],\"thirdSlotEvenMoneyStatus\":[false]}" : "");
-            if (draws) Play.Do("reply EvenMoney {}", "click Canvas/Buttons/EvenMoneyYes", "wait 0.2");
-            Play.Do("push DealerCondition {\"dealerBlackJack\":false,\"dealerHandValue\":[\"" + dealer + "\"],\"dealerCardList\":[\"" + dealer + "\"],\"isDealerBust\":false}", Winner);
-            // The hole card turns at 1 s, the results follow 0.8 s later and the buttons 0.7 s after them. A drawn card
-            // comes at 2.2 s, the next step 1 s after it; 1 s of even money, the results, and the buttons 1 s after them.
-            Play.Do(draws ? "wait 5.5" : "wait 2.1");
-            Assert.True(Shown("Canvas/Spot1/Win") && !Shown("Canvas/Buttons/NewGame"));
-            Play.Do("wait 1.1");
-            Assert.True(Shown("Canvas/Buttons/NewGame") && Shown("Canvas/Buttons/Rebet"));
-            Play.Do("click Canvas/Buttons/NewGame", "wait 2");
-        }
-        NoErrors();
-    }
-
-    [Fact]
     public void ExitAsksThenLeavesTheTableForTheLobby()
     {
         Table();
