@@ -66,7 +66,7 @@ public class Member_login : MonoBehaviour
     void ConnectToInternet() { StartCoroutine(ConnectToInternet_c()); }
     IEnumerator ConnectToInternet_c()
     {
-        WWW ping = new WWW("https://www.google.com");
+        using WWW ping = new WWW("https://www.google.com");
         loadingIndicator.AddProccess("net", "Connecting to Internet...");
         yield return ping;
         loadingIndicator.RemoveProccess("net");
@@ -92,7 +92,7 @@ public class Member_login : MonoBehaviour
 
     void InitSFS()
     {
-        SFS.Connect(() => SFS.Login(username.text, string.Empty, GameStatics.LoginZone, OnSFSInit, OnSFSInitFail), OnSFSInitFail);
+        SFS.Connect(() => SFS.Login(username.text, password.text, GameStatics.LoginZone, OnSFSInit, OnSFSInitFail), OnSFSInitFail);
         loadingIndicator.AddProccess("sfs", "Connecting to server...");
     }
 
@@ -125,7 +125,7 @@ public class Member_login : MonoBehaviour
         UserStatics.LoginUsing.Value = "Email";
 
         GameHandlers.Auth.SocialMediaLoginHandler(
-            UserStatics.loginId.Value,
+            username.text,
             UserStatics.userFbFirstName.Value,
             UserStatics.userFbLastName.Value,
             UserStatics.Email.Value,
@@ -178,6 +178,7 @@ public class Member_login : MonoBehaviour
             else
             {
                 loadingIndicator.RemoveProccess("login");
+                SFS.ConnectionToServerLost -= OnConnectionLost;
                 SFS.ConnectionToServerLost += OnConnectionLost;
                 ConnectToInternet();
             }
@@ -218,6 +219,7 @@ public class Member_login : MonoBehaviour
 
         if (dataObj.GetInt("isGameMaintain") == 1)
         {
+            loadingIndicator.RemoveProccess("login");
             maintenancePanel.SetActive(true);
             return;
         }
@@ -248,6 +250,7 @@ public class Member_login : MonoBehaviour
         else
         {
             Debug.Log("SocialMediaLoginClass.dbResult --------------false");
+            OnLoginFail(SocialMediaLoginClass.message);
 
         }
 
@@ -262,6 +265,8 @@ public class Member_login : MonoBehaviour
     public void ConnectToSFSBlackJackFail(string Eror)
     {
         Debug.Log("RoomCOnnection FAIL");
+        LoadingIndicator.StaticInstance.RemoveProccess("scene");
+        OnLoginFail(Eror);
     }
 
     void OnConnectToSFSBlackJack(Room room)
@@ -455,6 +460,7 @@ public class Member_login : MonoBehaviour
             }, error =>
             {
                 Debug.Log("error while login");
+                OnLoginFail(error);
             });
         }
         else
@@ -484,6 +490,7 @@ public class Member_login : MonoBehaviour
             }, error =>
             {
                 Debug.Log("error while login");
+                OnLoginFail(error);
             });
 
 

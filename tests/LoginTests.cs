@@ -80,9 +80,14 @@ public class LoginTests
     {
         AtLogin();
         Play.Do("type " + L + "Username bobby", "type " + L + "Password pw", "click " + L + "Login", "wait 0.2");
-        Assert.Equal(" ", Sent("SocialMediaLogin").GetUtfString("userName"));
+        Assert.Contains(("bobby", "pw", GameStatics.LoginZone), GameServer.Logins);
+        Assert.Equal("bobby", Sent("SocialMediaLogin").GetUtfString("userName"));
         Assert.Equal("Email", Sent("SocialMediaLogin").GetUtfString("registerfrom"));
-        Play.Do(SocialReply, "wait 0.2");
+        // No table: the loader goes, the error shows, and logging in again goes on to a table.
+        Play.Do("fail GetRoomForBJ No table free", SocialReply, "wait 0.3");
+        Assert.Equal("No table free", Play.Text("Canvas/Alert"));
+        Assert.False(Shown("Canvas/Loading/Overlay"));
+        Play.Do("click " + L + "Login", "wait 0.2", SocialReply, "wait 0.2");
         Assert.Equal(GameStatics.LobbyZone, SFS.currentZone);
         Play.Do("reply GetRoomForBJ {\"tableName\":\"bj_table_1\"}", "wait 0.3");
         Assert.Equal("BlackJack", Player.activeScene);
@@ -111,8 +116,12 @@ public class LoginTests
 
         Play.Do("type " + L + "Username bobby", "fail SocialMediaLogin Database unavailable", "click " + L + "Login", "wait 0.2");
         Assert.Equal("Database unavailable", Play.Text("Canvas/Alert"));
+        Play.Do(SocialReply.Replace("true", "false").Replace("ok", "Wrong password"), "click " + L + "Login", "wait 0.2");
+        Assert.Equal("Wrong password", Play.Text("Canvas/Alert"));
+        Assert.False(Shown("Canvas/Loading/Overlay"));
         Play.Do("reply SocialMediaLogin {\"isGameMaintain\":1}", "click " + L + "Login", "wait 0.2");
         Assert.True(Shown("Canvas/MaintenancePanel"));
+        Assert.False(Shown("Canvas/Loading/Overlay"));
         Play.Do("click Canvas/MaintenancePanel/Quit");
         Assert.True(Player.quit);
     }

@@ -61,6 +61,9 @@ namespace Server
         /// <summary>Every extension request received since the last Reset, in order (Room null for the zone).</summary>
         public static readonly List<(string Cmd, SFSObject Params, Room Room)> Requests = new List<(string Cmd, SFSObject Params, Room Room)>();
 
+        /// <summary>Every zone login received since the last Reset.</summary>
+        public static readonly List<(string User, string Password, string Zone)> Logins = new List<(string User, string Password, string Zone)>();
+
         // ===== operator =====
 
         /// <summary>Answers the oldest waiting request CMD with data, or the next one to come.</summary>
@@ -105,6 +108,7 @@ namespace Server
             webPending.Clear();
             Requests.Clear();
             WebRequests.Clear();
+            Logins.Clear();
             guests = 0;
         }
 
@@ -180,6 +184,7 @@ namespace Server
             if (s == null)
                 return;
             Console.WriteLine("server <- login " + userName + " zone " + zoneName);
+            Logins.Add((userName, password, zoneName));
             string error = TakeError("login") ?? (s.Zone != null ? "Already logged in to zone " + s.Zone : null);
             if (error != null)
             {
