@@ -48,7 +48,7 @@ public class Email_registration : MonoBehaviour
 
     System.Collections.IEnumerator ConnectToInternet_c()
     {
-        WWW ping = new WWW("https://www.google.com");
+        using WWW ping = new WWW("https://www.google.com");
 
         loadingIndicator.AddProccess("net", "Connecting to Internet...");
         yield return ping;
@@ -130,19 +130,7 @@ public class Email_registration : MonoBehaviour
         }
         else
         { 
-            UserStatics.userId.Value = dataObj.GetInt("UserId");
-            SFS.Logout(() =>
-            {
-                SFS.Login(UserStatics.username.Value,
-                          string.Empty,
-                          GameStatics.LobbyZone,
-                          () =>
-                          {
-                              SceneManager.LoadSceneAsync(GameStatics.LobbyScene);
-                          },
-                          OnEmailRegistrationFail
-                         );
-            }, OnEmailRegistrationFail);
+            OnEmailRegistrationFail(SFSExt.GetString(dataObj, "message"));
         }
     }
 

@@ -38,6 +38,11 @@ public class Mobile_Registration : MonoBehaviour
     {
     }
 
+    void OnDestroy()
+    {
+        SFS.ConnectionToServerLost -= OnConnectionLost;
+    }
+
     public void Clearfields()
     {
         input_Username.text = string.Empty;
@@ -127,6 +132,7 @@ public class Mobile_Registration : MonoBehaviour
             }
             if (mobileRegister == 1)
             {
+                SFS.ConnectionToServerLost -= OnConnectionLost;
                 SFS.ConnectionToServerLost += OnConnectionLost;
                 ConnectToInternet();
                 mobileRegister = 0;
@@ -201,8 +207,7 @@ public class Mobile_Registration : MonoBehaviour
         }
         else
         {
-            UserStatics.userId.Value = dataObj.GetInt("UserId");
-            SFS.Logout(() => SFS.Login(UserStatics.username.Value, string.Empty, GameStatics.LobbyZone, () => SceneManager.LoadSceneAsync(GameStatics.LobbyScene), OnMobileRegistrationFail), OnMobileRegistrationFail);
+            OnMobileRegistrationFail(dataObj.GetString("message"));
         }
     }
 
@@ -216,7 +221,7 @@ public class Mobile_Registration : MonoBehaviour
     void ConnectToInternet() { StartCoroutine(ConnectToInternet_c()); }
     IEnumerator ConnectToInternet_c()
     {
-        WWW ping = new WWW("https://www.google.com");
+        using WWW ping = new WWW("https://www.google.com");
         loadingIndicator.AddProccess("net", "Connecting to Internet...");
         yield return ping;
         loadingIndicator.RemoveProccess("net");

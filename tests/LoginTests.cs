@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Facebook.Unity;
 using Server;
 using Sfs2X.Entities;
@@ -157,19 +156,13 @@ public class LoginTests
         Assert.True(Shown("Canvas/LoginCanvas"));
         Assert.False(Shown("Canvas/EmailRegistrationCanvas"));
 
-        // A new user: no balance was ever set in this run.
-        typeof(UserStatics.Observable<double>).GetField("value", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(UserStatics.realMoney, null);
+        // A refused sign-up shows the server's message and logs no one in.
         Play.Do("click " + L + "EmailRegistration", "type " + E + "Username dave", "click " + E + "Register", "wait 0.2",
-            "reply EmailSignUpNew {\"dbResult\":false,\"UserId\":31}", "wait 0.3");
+            "reply EmailSignUpNew {\"dbResult\":false,\"message\":\"Username taken\"}", "wait 0.3");
         Assert.Equal(2, GameServer.Requests.Count(r => r.Cmd == "EmailSignUpNew"));
-        Assert.Equal(31, UserStatics.userId.Value);
-        Assert.Equal("Lobby", Player.activeScene);
-        Play.Do("reply GetUserDetails {\"real_money\":75}", "wait 0.1", "click Canvas/Header/ChangePassword",
-            "type Canvas/ChangePasswordPanel/OldPassword pass99", "type Canvas/ChangePasswordPanel/NewPassword secret1",
-            "type Canvas/ChangePasswordPanel/ConfirmPassword secret1", "click Canvas/ChangePasswordPanel/Change",
-            "web password_encryption {\"status\":1,\"password\":\"O\"}", "wait 0.1", "web password_encryption {\"status\":1,\"password\":\"N\"}", "wait 0.1");
-        Assert.Equal("75", Play.Text("Canvas/Header/Balance"));
-        Assert.Equal("N", Sent("PasswordUpdate").GetUtfString("newPassword"));
+        Assert.Equal("Username taken", Play.Text("Canvas/Alert"));
+        Assert.Equal(GameStatics.LoginZone, SFS.currentZone);
+        Assert.True(Shown("Canvas/EmailRegistrationCanvas"));
     }
 
     [Fact]
@@ -185,6 +178,9 @@ public class LoginTests
         Assert.Equal("4321", Play.Text(M + "AutoEnterPin/Pin"));
         Assert.False(Play.Find(M + "SendPin").GetComponent<Button>().interactable);
 
+        Play.Do("click " + M + "Register", "wait 0.2", "reply MobileSignUpNew {\"dbResult\":false,\"message\":\"Number taken\"}", "wait 0.3");
+        Assert.Equal("Number taken", Play.Text("Canvas/Alert"));
+        Assert.Equal(GameStatics.LoginZone, SFS.currentZone);
         Play.Do("click " + M + "Register", "wait 0.2");
         SFSObject sent = Sent("MobileSignUpNew");
         Assert.Equal("4321", sent.GetUtfString("pin"));
