@@ -63,8 +63,8 @@ public class GameHandlers
             data.PutUtfString("avtar", "https://graph.facebook.com/" + UserStatics.loginId.Value + "/picture?type=large");
             data.PutUtfString("imei_num", SystemInfo.deviceUniqueIdentifier);
             data.PutUtfString("deviceId", SystemInfo.deviceUniqueIdentifier);
-            data.PutUtfString("latitute", GetPlayerLocation.playerLatitude.ToString());
-            data.PutUtfString("longitute", GetPlayerLocation.playerLongitude.ToString());
+            data.PutUtfString("latitute", GetPlayerLocation.playerLatitude.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            data.PutUtfString("longitute", GetPlayerLocation.playerLongitude.ToString(System.Globalization.CultureInfo.InvariantCulture));
             data.PutUtfString("registerfrom", registerfrom);
             data.PutUtfString("deviceType", SystemInfo.deviceType.ToString());
             data.PutUtfString("pbrowserType", "unity");

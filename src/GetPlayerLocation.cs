@@ -65,6 +65,7 @@ public class GetPlayerLocation : MonoBehaviour
         // Service didn't initialize in time
         if (maxWait < 1)
         {
+            Input.location.Stop();
             if (loader != null)
                 loader.SetActive(false);
             yield break;
@@ -72,6 +73,7 @@ public class GetPlayerLocation : MonoBehaviour
         // Connection has failed
         if (Input.location.status == LocationServiceStatus.Failed)
         {
+            Input.location.Stop();
             if (loader != null)
                 loader.SetActive(false);
             if (SceneManager.GetActiveScene().name != "Splash")
@@ -89,7 +91,7 @@ public class GetPlayerLocation : MonoBehaviour
                 Input.location.lastData.altitude + " " +
                 Input.location.lastData.horizontalAccuracy + " " +
                 Input.location.lastData.timestamp);
-            playerLocation = string.Empty + Input.location.lastData.latitude + string.Empty + Input.location.lastData.longitude + string.Empty + Input.location.lastData.altitude + string.Empty + Input.location.lastData.horizontalAccuracy + string.Empty + Input.location.lastData.timestamp;
+            playerLocation = string.Empty + Input.location.lastData.latitude + " " + Input.location.lastData.longitude + " " + Input.location.lastData.altitude + " " + Input.location.lastData.horizontalAccuracy + " " + Input.location.lastData.timestamp;
             Debug.Log("playerLatitude" + Input.location.lastData.latitude);
             Debug.Log("playerLongitude" + Input.location.lastData.longitude);
             playerLatitude = Input.location.lastData.latitude;
@@ -102,17 +104,21 @@ public class GetPlayerLocation : MonoBehaviour
     System.Collections.IEnumerator GetCityData()
     {
         string getLocationService = @"https://maps.googleapis.com/maps/api/geocode/json?latlng={0},{1}&key=YOUR_GOOGLE_MAPS_API_KEY";
-        string FinalService = string.Format(getLocationService, playerLatitude, playerLongitude);
+        string FinalService = string.Format(System.Globalization.CultureInfo.InvariantCulture, getLocationService, playerLatitude, playerLongitude);
 
         yield return null;
 
-        WWW www = new WWW(FinalService);
+        using WWW www = new WWW(FinalService);
         yield return www;
         Debug.Log(" output" + www.text);
-        int cityIndex = 0;
-        int stateIndex = 0;
+        if (!string.IsNullOrEmpty(www.error) || string.IsNullOrEmpty(www.text))
+            yield break;
+        int cityIndex = -1;
+        int stateIndex = -1;
         var N = SimpleJSON.JSON.Parse(www.text);
         var data = N["results"].AsArray;
+        if (data.Count == 0)
+            yield break;
         var getComponents = data[0]["address_components"].AsArray;
         for (int i = 0; i < getComponents.Count; i++)
         {
@@ -131,8 +137,10 @@ public class GetPlayerLocation : MonoBehaviour
                 }
             }
         }
-        cityName = (string)getComponents[cityIndex]["long_name"];
-        stateName = (string)getComponents[stateIndex]["long_name"];
+        if (cityIndex >= 0)
+            cityName = (string)getComponents[cityIndex]["long_name"];
+        if (stateIndex >= 0)
+            stateName = (string)getComponents[stateIndex]["long_name"];
         if (loginButton != null)
         {
             loginButton.GetComponent<UnityEngine.UI.Button>().interactable = true;

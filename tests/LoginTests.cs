@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Facebook.Unity;
 using Server;
@@ -226,20 +227,30 @@ public class LoginTests
     [Fact]
     public void DevicePositionReachesTheLoginAndTheCityLookup()
     {
+        CultureInfo culture = CultureInfo.CurrentCulture;
         try
         {
+            // A failed lookup ends quietly.
+            Debug.lines.Clear();
+            AtLogin("location 1 2", "web geocode !503 Service Unavailable");
+            Play.Do("wait 0.5");
+            Assert.False(Play.Logged("exception: "));
+            // A device whose numbers take a decimal comma.
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             AtLogin("location 12.97 77.59", "web geocode {\"results\":[{\"address_components\":[{\"long_name\":\"Bengaluru Urban\",\"types\":[\"administrative_area_level_2\"]},{\"long_name\":\"Karnataka\",\"types\":[\"administrative_area_level_1\"]}]}]}");
             Play.Do("wait 0.5");
+            Assert.Contains(GameServer.WebRequests, r => r.Contains("latlng=12.97,77.59&"));
             Assert.Equal(12.97f, GetPlayerLocation.playerLatitude);
             Assert.Equal(77.59f, GetPlayerLocation.playerLongitude);
             Assert.Equal("Bengaluru Urban", GetPlayerLocation.cityName);
             Assert.Equal("Karnataka", GetPlayerLocation.stateName);
             Play.Do("type " + L + "Username bobby", "type " + L + "Password pw", "click " + L + "Login", "wait 0.2");
-            Assert.Equal(12.97f.ToString(), Sent("SocialMediaLogin").GetUtfString("latitute"));
-            Assert.Equal(77.59f.ToString(), Sent("SocialMediaLogin").GetUtfString("longitute"));
+            Assert.Equal("12.97", Sent("SocialMediaLogin").GetUtfString("latitute"));
+            Assert.Equal("77.59", Sent("SocialMediaLogin").GetUtfString("longitute"));
         }
         finally
         {
+            CultureInfo.CurrentCulture = culture;
             Input.location.Set(float.NaN, float.NaN);
             GetPlayerLocation.playerLatitude = 26.9124f;
             GetPlayerLocation.playerLongitude = 75.7870f;
