@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using Facebook.Unity;
 using Server;
 using Sfs2X.Entities;
@@ -80,9 +80,14 @@ public class LoginTests
     {
         AtLogin();
         Play.Do("type " + L + "Username bobby", "type " + L + "Password pw", "click " + L + "Login", "wait 0.2");
-        Assert.Equal(" ", Sent("SocialMediaLogin").GetUtfString("userName"));
+        Assert.Contains(("bobby", "pw", GameStatics.LoginZone), GameServer.Logins);
+        Assert.Equal("bobby", Sent("SocialMediaLogin").GetUtfString("userName"));
         Assert.Equal("Email", Sent("SocialMediaLogin").GetUtfString("registerfrom"));
-        Play.Do(SocialReply, "wait 0.2");
+        // No table: the loader goes, the error shows, and logging in again goes on to a table.
+        Play.Do("fail GetRoomForBJ No table free", SocialReply, "wait 0.3");
+        Assert.Equal("No table free", Play.Text("Canvas/Alert"));
+        Assert.False(Shown("Canvas/Loading/Overlay"));
+        Play.Do("click " + L + "Login", "wait 0.2", SocialReply, "wait 0.2");
         Assert.Equal(GameStatics.LobbyZone, SFS.currentZone);
         Play.Do("reply GetRoomForBJ {\"tableName\":\"bj_table_1\"}", "wait 0.3");
         Assert.Equal("BlackJack", Player.activeScene);
@@ -111,8 +116,12 @@ public class LoginTests
 
         Play.Do("type " + L + "Username bobby", "fail SocialMediaLogin Database unavailable", "click " + L + "Login", "wait 0.2");
         Assert.Equal("Database unavailable", Play.Text("Canvas/Alert"));
+        Play.Do(SocialReply.Replace("true", "false").Replace("ok", "Wrong password"), "click " + L + "Login", "wait 0.2");
+        Assert.Equal("Wrong password", Play.Text("Canvas/Alert"));
+        Assert.False(Shown("Canvas/Loading/Overlay"));
         Play.Do("reply SocialMediaLogin {\"isGameMaintain\":1}", "click " + L + "Login", "wait 0.2");
         Assert.True(Shown("Canvas/MaintenancePanel"));
+        Assert.False(Shown("Canvas/Loading/Overlay"));
         Play.Do("click Canvas/MaintenancePanel/Quit");
         Assert.True(Player.quit);
     }
@@ -148,19 +157,13 @@ public class LoginTests
         Assert.True(Shown("Canvas/LoginCanvas"));
         Assert.False(Shown("Canvas/EmailRegistrationCanvas"));
 
-        // A new user: no balance was ever set in this run.
-        typeof(UserStatics.Observable<double>).GetField("value", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(UserStatics.realMoney, null);
+        // A refused sign-up shows the server's message and logs no one in.
         Play.Do("click " + L + "EmailRegistration", "type " + E + "Username dave", "click " + E + "Register", "wait 0.2",
-            "reply EmailSignUpNew {\"dbResult\":false,\"UserId\":31}", "wait 0.3");
+            "reply EmailSignUpNew {\"dbResult\":false,\"message\":\"Username taken\"}", "wait 0.3");
         Assert.Equal(2, GameServer.Requests.Count(r => r.Cmd == "EmailSignUpNew"));
-        Assert.Equal(31, UserStatics.userId.Value);
-        Assert.Equal("Lobby", Player.activeScene);
-        Play.Do("reply GetUserDetails {\"real_money\":75}", "wait 0.1", "click Canvas/Header/ChangePassword",
-            "type Canvas/ChangePasswordPanel/OldPassword pass99", "type Canvas/ChangePasswordPanel/NewPassword secret1",
-            "type Canvas/ChangePasswordPanel/ConfirmPassword secret1", "click Canvas/ChangePasswordPanel/Change",
-            "web password_encryption {\"status\":1,\"password\":\"O\"}", "wait 0.1", "web password_encryption {\"status\":1,\"password\":\"N\"}", "wait 0.1");
-        Assert.Equal("75", Play.Text("Canvas/Header/Balance"));
-        Assert.Equal("N", Sent("PasswordUpdate").GetUtfString("newPassword"));
+        Assert.Equal("Username taken", Play.Text("Canvas/Alert"));
+        Assert.Equal(GameStatics.LoginZone, SFS.currentZone);
+        Assert.True(Shown("Canvas/EmailRegistrationCanvas"));
     }
 
     [Fact]
@@ -176,6 +179,9 @@ public class LoginTests
         Assert.Equal("4321", Play.Text(M + "AutoEnterPin/Pin"));
         Assert.False(Play.Find(M + "SendPin").GetComponent<Button>().interactable);
 
+        Play.Do("click " + M + "Register", "wait 0.2", "reply MobileSignUpNew {\"dbResult\":false,\"message\":\"Number taken\"}", "wait 0.3");
+        Assert.Equal("Number taken", Play.Text("Canvas/Alert"));
+        Assert.Equal(GameStatics.LoginZone, SFS.currentZone);
         Play.Do("click " + M + "Register", "wait 0.2");
         SFSObject sent = Sent("MobileSignUpNew");
         Assert.Equal("4321", sent.GetUtfString("pin"));
@@ -221,20 +227,30 @@ public class LoginTests
     [Fact]
     public void DevicePositionReachesTheLoginAndTheCityLookup()
     {
+        CultureInfo culture = CultureInfo.CurrentCulture;
         try
         {
+            // A failed lookup ends quietly.
+            Debug.lines.Clear();
+            AtLogin("location 1 2", "web geocode !503 Service Unavailable");
+            Play.Do("wait 0.5");
+            Assert.False(Play.Logged("exception: "));
+            // A device whose numbers take a decimal comma.
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             AtLogin("location 12.97 77.59", "web geocode {\"results\":[{\"address_components\":[{\"long_name\":\"Bengaluru Urban\",\"types\":[\"administrative_area_level_2\"]},{\"long_name\":\"Karnataka\",\"types\":[\"administrative_area_level_1\"]}]}]}");
             Play.Do("wait 0.5");
+            Assert.Contains(GameServer.WebRequests, r => r.Contains("latlng=12.97,77.59&"));
             Assert.Equal(12.97f, GetPlayerLocation.playerLatitude);
             Assert.Equal(77.59f, GetPlayerLocation.playerLongitude);
             Assert.Equal("Bengaluru Urban", GetPlayerLocation.cityName);
             Assert.Equal("Karnataka", GetPlayerLocation.stateName);
             Play.Do("type " + L + "Username bobby", "type " + L + "Password pw", "click " + L + "Login", "wait 0.2");
-            Assert.Equal(12.97f.ToString(), Sent("SocialMediaLogin").GetUtfString("latitute"));
-            Assert.Equal(77.59f.ToString(), Sent("SocialMediaLogin").GetUtfString("longitute"));
+            Assert.Equal("12.97", Sent("SocialMediaLogin").GetUtfString("latitute"));
+            Assert.Equal("77.59", Sent("SocialMediaLogin").GetUtfString("longitute"));
         }
         finally
         {
+            CultureInfo.CurrentCulture = culture;
             Input.location.Set(float.NaN, float.NaN);
             GetPlayerLocation.playerLatitude = 26.9124f;
             GetPlayerLocation.playerLongitude = 75.7870f;
