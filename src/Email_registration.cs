@@ -117,10 +117,10 @@ public class Email_registration : MonoBehaviour
     {
         Debug.Log( "outside" +dataObj.GetBool("dbResult"));
 
-        if (dataObj.GetBool("dbResult"))
+        if (!dataObj.GetBool("dbResult"))
         {
             Debug.Log("outside1");
-            // Things to do on success go here
+            // A refused sign-up shows the server's message and goes back to the login canvas
             string labelText = SFSExt.GetString(dataObj, "message");
             alert.text = labelText;
             Invoke("HideAlert", 2f);
@@ -130,7 +130,20 @@ public class Email_registration : MonoBehaviour
         }
         else
         { 
-            OnEmailRegistrationFail(SFSExt.GetString(dataObj, "message"));
+            UserStatics.userId.Value = dataObj.GetInt("UserId");
+            UserStatics.username.Value = input_username.text;
+            SFS.Logout(() =>
+            {
+                SFS.Login(UserStatics.username.Value,
+                          string.Empty,
+                          GameStatics.LobbyZone,
+                          () =>
+                          {
+                              SceneManager.LoadSceneAsync(GameStatics.LobbyScene);
+                          },
+                          OnEmailRegistrationFail
+                         );
+            }, OnEmailRegistrationFail);
         }
     }
 

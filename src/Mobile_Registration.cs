@@ -196,7 +196,8 @@ public class Mobile_Registration : MonoBehaviour
 
     void OnMobileRegistration(SFSObject dataObj, Room room)
     {
-        if (dataObj.GetBool("dbResult"))
+        // A refused sign-up shows the server's message; a new account goes on to the lobby.
+        if (!dataObj.GetBool("dbResult"))
         {
             string msg = dataObj.GetString("message");
             alert.text = msg;
@@ -207,7 +208,9 @@ public class Mobile_Registration : MonoBehaviour
         }
         else
         {
-            OnMobileRegistrationFail(dataObj.GetString("message"));
+            UserStatics.userId.Value = dataObj.GetInt("UserId");
+            UserStatics.username.Value = input_Username.text;
+            SFS.Logout(() => SFS.Login(UserStatics.username.Value, string.Empty, GameStatics.LobbyZone, () => SceneManager.LoadSceneAsync(GameStatics.LobbyScene), OnMobileRegistrationFail), OnMobileRegistrationFail);
         }
     }
 

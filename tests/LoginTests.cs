@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using Facebook.Unity;
 using Server;
 using Sfs2X.Entities;
@@ -152,18 +153,27 @@ public class LoginTests
             "type " + E + "Password pass99", "click " + E + "Register", "wait 0.2");
         SFSObject sent = Sent("EmailSignUpNew");
         Assert.Equal(new[] { "dave", "pass99", "dave@example.com" }, new[] { sent.GetUtfString("username"), sent.GetUtfString("password"), sent.GetUtfString("emailId") });
-        Play.Do("reply EmailSignUpNew {\"dbResult\":true,\"message\":\"Registered, please log in\"}", "wait 0.1");
-        Assert.Equal("Registered, please log in", Play.Text("Canvas/Alert"));
+        // A refused sign-up shows the server's message and logs no one in.
+        Play.Do("reply EmailSignUpNew {\"dbResult\":false,\"message\":\"Username taken\"}", "wait 0.3");
+        Assert.Equal("Username taken", Play.Text("Canvas/Alert"));
+        Assert.Equal(GameStatics.LoginZone, SFS.currentZone);
         Assert.True(Shown("Canvas/LoginCanvas"));
         Assert.False(Shown("Canvas/EmailRegistrationCanvas"));
 
-        // A refused sign-up shows the server's message and logs no one in.
-        Play.Do("click " + L + "EmailRegistration", "type " + E + "Username dave", "click " + E + "Register", "wait 0.2",
-            "reply EmailSignUpNew {\"dbResult\":false,\"message\":\"Username taken\"}", "wait 0.3");
+        // A new user: no balance was ever set in this run.
+        typeof(UserStatics.Observable<double>).GetField("value", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(UserStatics.realMoney, null);
+        Play.Do("click " + L + "EmailRegistration", "type " + E + "Username dave", "type " + E + "Email dave@example.com",
+            "type " + E + "Password pass99", "click " + E + "Register", "wait 0.2", "reply EmailSignUpNew {\"dbResult\":true,\"UserId\":31}", "wait 0.3");
         Assert.Equal(2, GameServer.Requests.Count(r => r.Cmd == "EmailSignUpNew"));
-        Assert.Equal("Username taken", Play.Text("Canvas/Alert"));
-        Assert.Equal(GameStatics.LoginZone, SFS.currentZone);
-        Assert.True(Shown("Canvas/EmailRegistrationCanvas"));
+        Assert.Equal(31, UserStatics.userId.Value);
+        Assert.Contains(("dave", "", GameStatics.LobbyZone), GameServer.Logins);
+        Assert.Equal("Lobby", Player.activeScene);
+        Play.Do("reply GetUserDetails {\"real_money\":75}", "wait 0.1", "click Canvas/Header/ChangePassword",
+            "type Canvas/ChangePasswordPanel/OldPassword pass99", "type Canvas/ChangePasswordPanel/NewPassword secret1",
+            "type Canvas/ChangePasswordPanel/ConfirmPassword secret1", "click Canvas/ChangePasswordPanel/Change",
+            "web password_encryption {\"status\":1,\"password\":\"O\"}", "wait 0.1", "web password_encryption {\"status\":1,\"password\":\"N\"}", "wait 0.1");
+        Assert.Equal("75", Play.Text("Canvas/Header/Balance"));
+        Assert.Equal("N", Sent("PasswordUpdate").GetUtfString("newPassword"));
     }
 
     [Fact]
@@ -179,16 +189,19 @@ public class LoginTests
         Assert.Equal("4321", Play.Text(M + "AutoEnterPin/Pin"));
         Assert.False(Play.Find(M + "SendPin").GetComponent<Button>().interactable);
 
-        Play.Do("click " + M + "Register", "wait 0.2", "reply MobileSignUpNew {\"dbResult\":false,\"message\":\"Number taken\"}", "wait 0.3");
-        Assert.Equal("Number taken", Play.Text("Canvas/Alert"));
-        Assert.Equal(GameStatics.LoginZone, SFS.currentZone);
         Play.Do("click " + M + "Register", "wait 0.2");
         SFSObject sent = Sent("MobileSignUpNew");
         Assert.Equal("4321", sent.GetUtfString("pin"));
         Assert.Equal(91, sent.GetInt("country_code"));
-        Play.Do("reply MobileSignUpNew {\"dbResult\":true,\"message\":\"Welcome erin\"}", "wait 0.1");
-        Assert.Equal("Welcome erin", Play.Text("Canvas/Alert"));
+        Play.Do("reply MobileSignUpNew {\"dbResult\":false,\"message\":\"Number taken\"}", "wait 0.3");
+        Assert.Equal("Number taken", Play.Text("Canvas/Alert"));
+        Assert.Equal(GameStatics.LoginZone, SFS.currentZone);
         Assert.True(Shown("Canvas/LoginCanvas"));
+        Play.Do("click " + L + "MobileRegistration", "type " + M + "Username erin", "type " + M + "Password pw1234",
+            "type " + M + "CountryCode 91", "type " + M + "MobileNumber 9876543210", "click " + M + "Register", "wait 0.2",
+            "reply MobileSignUpNew {\"dbResult\":true,\"UserId\":32}", "wait 0.3");
+        Assert.Contains(("erin", "", GameStatics.LobbyZone), GameServer.Logins);
+        Assert.Equal("Lobby", Player.activeScene);
     }
 
     [Fact]
