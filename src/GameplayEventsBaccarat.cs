@@ -1,7 +1,6 @@
 using System;
 using Baccarat;
 using Sfs2X.Entities.Data;
-using Stores;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

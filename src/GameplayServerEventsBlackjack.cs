@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Sfs2X.Entities;
 using Sfs2X.Entities.Data;
-using Security;
 
 
 /// <summary>
