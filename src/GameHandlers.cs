@@ -25,14 +25,14 @@ public class GameHandlers
         public static void FBLogin(string username, string firstName, string lastName,
                                    string email, string avatarUrl, Action<SFSObject, Sfs2X.Entities.Room> onSuccess, Action<string> onFailure)
         {
-            Login1(username, firstName, lastName, email, avatarUrl, "facebook", onSuccess, onFailure);
+            SocialLogin(username, firstName, lastName, email, avatarUrl, "facebook", onSuccess, onFailure);
         }
 
         public static void GuestLogin(Action<SFSObject, Sfs2X.Entities.Room> onSuccess, Action<string> onFailure)
         {
-            Login1(SystemInfo.deviceUniqueIdentifier, SystemInfo.deviceName, string.Empty, string.Empty, string.Empty, "guest", onSuccess, onFailure);
+            SocialLogin(SystemInfo.deviceUniqueIdentifier, SystemInfo.deviceName, string.Empty, string.Empty, string.Empty, "guest", onSuccess, onFailure);
         }
-        static void Login1(string username, string firstName, string lastName,
+        static void SocialLogin(string username, string firstName, string lastName,
                                   string email, string avatarUrl, string mode,
                                   Action<SFSObject, Sfs2X.Entities.Room> onSuccess, Action<string> onFailure)
 
@@ -79,7 +79,7 @@ public class GameHandlers
             data.PutUtfString("pdevice_type", DeviceDetails.DeviceType);
             data.PutUtfString("pbrowser_type", "unity");
             data.PutUtfString("stopOldVersion", "Yes");
-            data.PutInt("clientId", 1);
+            data.PutInt("clientId", GameStatics.PermanentClientId);
             data.PutBool("isDisconnected", false);
             SFS.CallExtension("Login", data, SFS.currentRoom, onSuccess, onFailure);
         }
