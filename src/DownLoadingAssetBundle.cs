@@ -32,8 +32,7 @@ public class DownloadingAssetBundle : MonoBehaviour
 			yield return null;
 
 		//Android
-		string url = bundleUrl;
-		bundleWWW = WWW.LoadFromCacheOrDownload(url, version);
+		bundleWWW = WWW.LoadFromCacheOrDownload(bundleUrl, version);
 		yield return bundleWWW;
 		
 		assetBundle = bundleWWW.assetBundle;
@@ -61,9 +60,7 @@ public class DownloadingAssetBundle : MonoBehaviour
 
 	IEnumerator DwnldAssetBundle()
     {
-		string url = bundleUrl;
-
-		UnityWebRequest req = UnityWebRequest.GetAssetBundle(url);
+		UnityWebRequest req = UnityWebRequest.GetAssetBundle(bundleUrl);
 		yield return req.SendWebRequest();
 		Debug.Log("Scene Downloading.....");
 

@@ -121,8 +121,7 @@ public class Email_registration : MonoBehaviour
         {
             Debug.Log("outside1");
             // A refused sign-up shows the server's message and goes back to the login canvas
-            string labelText = SFSExt.GetString(dataObj, "message");
-            alert.text = labelText;
+            alert.text = SFSExt.GetString(dataObj, "message");
             Invoke("HideAlert", 2f);
             ClearFields();
             email_Registration_Canvas.SetActive(false);
@@ -149,8 +148,7 @@ public class Email_registration : MonoBehaviour
 
     void OnEmailRegistrationFail(string error)
     {
-        string labelText = error;
-        alert.text = labelText;
+        alert.text = error;
         Invoke("HideAlert", 2f);
     }
 

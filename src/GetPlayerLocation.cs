@@ -138,9 +138,9 @@ public class GetPlayerLocation : MonoBehaviour
             }
         }
         if (cityIndex >= 0)
-            cityName = (string)getComponents[cityIndex]["long_name"];
+            cityName = getComponents[cityIndex]["long_name"];
         if (stateIndex >= 0)
-            stateName = (string)getComponents[stateIndex]["long_name"];
+            stateName = getComponents[stateIndex]["long_name"];
         if (loginButton != null)
         {
             loginButton.GetComponent<UnityEngine.UI.Button>().interactable = true;

@@ -223,7 +223,7 @@ public class Member_login : MonoBehaviour
             maintenancePanel.SetActive(true);
             return;
         }
-        SocialMediaLoginClass.userId = (int)dataObj.GetInt("userId");
+        SocialMediaLoginClass.userId = dataObj.GetInt("userId");
         SocialMediaLoginClass.socialId = dataObj.GetUtfString("socialId");
         SocialMediaLoginClass.userName = dataObj.GetUtfString("userName");
         SocialMediaLoginClass.userAvtar = dataObj.GetUtfString("userAvtar");
@@ -276,10 +276,9 @@ public class Member_login : MonoBehaviour
 
     void OnLoginFail(string error)
     {
-        string err = error;
         loadingIndicator.RemoveProccess("sfs");
         loadingIndicator.RemoveProccess("login");
-        alert.text = err;
+        alert.text = error;
         Invoke("HideAlert", 2f);
     }
 
@@ -506,7 +505,7 @@ public class Member_login : MonoBehaviour
             maintenancePanel.SetActive(true);
             return;
         }
-        SocialMediaLoginClass.userId = (int)objOut.GetInt("userId");
+        SocialMediaLoginClass.userId = objOut.GetInt("userId");
         SocialMediaLoginClass.socialId = objOut.GetUtfString("socialId");
         SocialMediaLoginClass.userName = objOut.GetUtfString("userName");
         SocialMediaLoginClass.userAvtar = objOut.GetUtfString("userAvtar");

@@ -199,8 +199,7 @@ public class Mobile_Registration : MonoBehaviour
         // A refused sign-up shows the server's message; a new account goes on to the lobby.
         if (!dataObj.GetBool("dbResult"))
         {
-            string msg = dataObj.GetString("message");
-            alert.text = msg;
+            alert.text = dataObj.GetString("message");
             Invoke("HideAlert", 2f);
             Clearfields();
             mobile_Registration_Canvas.SetActive(false);
@@ -216,8 +215,7 @@ public class Mobile_Registration : MonoBehaviour
 
     void OnMobileRegistrationFail(string error)
     {
-        string err = error;
-        alert.text = err;
+        alert.text = error;
         Invoke("HideAlert", 2f);
     }
 

@@ -92,8 +92,6 @@ public class PreLoadAssets : MonoBehaviour
         SlotMachine.currentThemeKey = "barbarian";
         asyncSlotScene.allowSceneActivation = true;
 
-        Scene scene = SceneManager.GetActiveScene();
-
         // Find returns null when no object has this exact name, and Destroy of null does nothing.
         Destroy(GameObject.Find("ShanLobby(is lodding)"));
 
