@@ -8,7 +8,7 @@ public class Blackjack_Splash : MonoBehaviour
         // Waits half a second, then loads the Login scene asynchronously.
         Delayed.Function(() =>
         {
-            SceneManager.LoadSceneAsync("Login");
+            SceneManager.LoadSceneAsync(GameStatics.LoginScene);
         }, .5f);
     }
 }

@@ -46,7 +46,7 @@ public class GetPlayerLocation : MonoBehaviour
         {
             if (loader != null)
                 loader.SetActive(false);
-            if (SceneManager.GetActiveScene().name != "Splash")
+            if (SceneManager.GetActiveScene().name != GameStatics.SplashScene)
             {
             }
             yield break;
@@ -76,7 +76,7 @@ public class GetPlayerLocation : MonoBehaviour
             Input.location.Stop();
             if (loader != null)
                 loader.SetActive(false);
-            if (SceneManager.GetActiveScene().name != "Splash")
+            if (SceneManager.GetActiveScene().name != GameStatics.SplashScene)
             {
             }
             yield break;

@@ -85,7 +85,7 @@ public class UI : MonoBehaviour
 
     public void ExitYes()
     {
-        SceneManager.LoadSceneAsync("Lobby");
+        SceneManager.LoadSceneAsync(GameStatics.LobbyScene);
     }
 
     public void ExitNo()

@@ -21,6 +21,6 @@ public class splashLoader : MonoBehaviour {
     IEnumerator Loadscene()
     {
         yield return new WaitForSeconds(4f);
-        SceneManager.LoadScene("Login");
+        SceneManager.LoadScene(GameStatics.LoginScene);
     }
 }
