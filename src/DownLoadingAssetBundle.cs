@@ -58,7 +58,7 @@ public class DownloadingAssetBundle : MonoBehaviour
 		}
 	}
 
-	IEnumerator DwnldAssetBundle()
+	IEnumerator DownloadAssetBundle()
     {
 		UnityWebRequest req = UnityWebRequest.GetAssetBundle(bundleUrl);
 		yield return req.SendWebRequest();

@@ -11,10 +11,10 @@ public class splashLoader : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		StartCoroutine (TypeText ());
+		StartCoroutine (BeginLoading ());
 	
 	}
-	IEnumerator TypeText(){
+	IEnumerator BeginLoading(){
 		yield return new WaitForSeconds (0f);
         StartCoroutine(Loadscene());
     }
