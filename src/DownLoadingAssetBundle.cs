@@ -32,8 +32,7 @@ public class DownloadingAssetBundle : MonoBehaviour
 			yield return null;
 
 		//Android
-		string url = bundleUrl;
-		bundleWWW = WWW.LoadFromCacheOrDownload(url, version);
+		bundleWWW = WWW.LoadFromCacheOrDownload(bundleUrl, version);
 		yield return bundleWWW;
 		
 		assetBundle = bundleWWW.assetBundle;
@@ -59,11 +58,9 @@ public class DownloadingAssetBundle : MonoBehaviour
 		}
 	}
 
-	IEnumerator DwnldAssetBundle()
+	IEnumerator DownloadAssetBundle()
     {
-		string url = bundleUrl;
-
-		UnityWebRequest req = UnityWebRequest.GetAssetBundle(url);
+		UnityWebRequest req = UnityWebRequest.GetAssetBundle(bundleUrl);
 		yield return req.SendWebRequest();
 		Debug.Log("Scene Downloading.....");
 

@@ -46,7 +46,7 @@ public class GetPlayerLocation : MonoBehaviour
         {
             if (loader != null)
                 loader.SetActive(false);
-            if (SceneManager.GetActiveScene().name != "Splash")
+            if (SceneManager.GetActiveScene().name != GameStatics.SplashScene)
             {
             }
             yield break;
@@ -76,7 +76,7 @@ public class GetPlayerLocation : MonoBehaviour
             Input.location.Stop();
             if (loader != null)
                 loader.SetActive(false);
-            if (SceneManager.GetActiveScene().name != "Splash")
+            if (SceneManager.GetActiveScene().name != GameStatics.SplashScene)
             {
             }
             yield break;
@@ -138,9 +138,9 @@ public class GetPlayerLocation : MonoBehaviour
             }
         }
         if (cityIndex >= 0)
-            cityName = (string)getComponents[cityIndex]["long_name"];
+            cityName = getComponents[cityIndex]["long_name"];
         if (stateIndex >= 0)
-            stateName = (string)getComponents[stateIndex]["long_name"];
+            stateName = getComponents[stateIndex]["long_name"];
         if (loginButton != null)
         {
             loginButton.GetComponent<UnityEngine.UI.Button>().interactable = true;

@@ -11,16 +11,16 @@ public class splashLoader : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		StartCoroutine (TypeText ());
+		StartCoroutine (BeginLoading ());
 	
 	}
-	IEnumerator TypeText(){
+	IEnumerator BeginLoading(){
 		yield return new WaitForSeconds (0f);
         StartCoroutine(Loadscene());
     }
     IEnumerator Loadscene()
     {
         yield return new WaitForSeconds(4f);
-        SceneManager.LoadScene("Login");
+        SceneManager.LoadScene(GameStatics.LoginScene);
     }
 }
