@@ -30,8 +30,6 @@ public class AdMob : MonoBehaviour {
 	}
     void RequestBanner()
     {
-        string adUnitId = "ca-app-pub-3940256099942544/6300978111";
-
         // Create a 320x50 banner at the top of the screen.
         bannerView = new BannerView(bannerId, AdSize.Banner, AdPosition.Top);
         AdRequest request = new AdRequest.Builder().Build();
@@ -52,7 +50,7 @@ public class AdMob : MonoBehaviour {
     {
         Debug.Log("initialize");
         if (bannerView != null) bannerView.Destroy();
-        bannerView = new BannerView(bannerId, new AdSize(320,50), AdPosition.Top);
+        bannerView = new BannerView(bannerId, AdSize.Banner, AdPosition.Top);
 
         // Register for ad events.
         AdRequest request = new AdRequest.Builder().Build();

@@ -28,7 +28,6 @@ public class LogOut : MonoBehaviour
     {
         Debug.Log("LogOutFailed");
 
-        string errorLabel = error;
         Debug.Log(error);
 
     }
