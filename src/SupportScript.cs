@@ -136,13 +136,13 @@ public class SupportScript : MonoBehaviour {
             yield break;
         }
 
-        LoadSupport str = JsonUtility.FromJson<LoadSupport>(request.downloadHandler.text);//In this way we pass response to fromjson 
-        if (str.status == "1")
+        LoadSupport response = JsonUtility.FromJson<LoadSupport>(request.downloadHandler.text);//In this way we pass response to fromjson 
+        if (response.status == "1")
         {
             AudioPlayer.PlaySFX("query", 0f);
             submitted.gameObject.SetActive(true);
-            Debug.Log("msg=== : " + str.msg);
-            submittedText.text = str.msg;
+            Debug.Log("msg=== : " + response.msg);
+            submittedText.text = response.msg;
             supportPanel.SetActive(false);
         }
         else
@@ -151,7 +151,7 @@ public class SupportScript : MonoBehaviour {
             {
                 submitted.gameObject.SetActive(false);
             }
-            error.text = str.msg;
+            error.text = response.msg;
             print("error");
         }
     }
