@@ -68,8 +68,7 @@ namespace Baccarat
 
         public static int GetTotalBet()
         {
-            int temp = PlayerCategory.TotalBet + bankerCategory.TotalBet + TieCategory.TotalBet;
-            return temp;
+            return PlayerCategory.TotalBet + bankerCategory.TotalBet + TieCategory.TotalBet;
         }
 
         public static void ClearAllBets()
@@ -331,7 +330,6 @@ namespace Baccarat
                 GameObject tempSelectedChip1 = Object.Instantiate(GameUI._GameUIInstance.coinPrefab);
                 tempSelectedChip1.transform.SetParent(GameUI._GameUIInstance.playerCoinParent, false);
                 tempSelectedChip1.transform.position = GameUI._GameUIInstance.playerCoinParent.transform.position;
-                int temp = player.TotalBet;
                 spriteSelection(tempSelectedChip1, player.TotalBet);
                 tempSelectedChip1.transform.GetChild(0).GetComponent<Text>().text = player.TotalBet.ToString();
                 tempSelectedChip1.SetActive(true);
@@ -341,7 +339,6 @@ namespace Baccarat
                 GameObject tempSelectedChip2 = Object.Instantiate(GameUI._GameUIInstance.coinPrefab);
                 tempSelectedChip2.transform.SetParent(GameUI._GameUIInstance.bankerCoinParent, false);
                 tempSelectedChip2.transform.position = GameUI._GameUIInstance.bankerCoinParent.transform.position;                
-                int temp = banker.TotalBet;
                 spriteSelection(tempSelectedChip2, banker.TotalBet);
                 tempSelectedChip2.transform.GetChild(0).GetComponent<Text>().text = banker.TotalBet.ToString();
                 tempSelectedChip2.SetActive(true);
@@ -351,7 +348,6 @@ namespace Baccarat
                 GameObject tempSelectedChip3 = Object.Instantiate(GameUI._GameUIInstance.coinPrefab);
                 tempSelectedChip3.transform.SetParent(GameUI._GameUIInstance.tieCoinParent, false);
                 tempSelectedChip3.transform.position = GameUI._GameUIInstance.tieCoinParent.transform.position;               
-                int temp = tie.TotalBet;
                 spriteSelection(tempSelectedChip3, tie.TotalBet);
                 tempSelectedChip3.transform.GetChild(0).GetComponent<Text>().text = tie.TotalBet.ToString();
                 tempSelectedChip3.SetActive(true);

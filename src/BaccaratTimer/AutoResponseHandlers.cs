@@ -273,8 +273,7 @@ namespace BaccaratTimer
       /// </summary>
       IEnumerator setObjectFalse()
         {
-            float time = 3.0f;
-            yield return new WaitForSeconds(time);
+            yield return new WaitForSeconds(3.0f);
             if (GameUI._GameUIInstance.placeYourBets.activeSelf)
             {
                 GameUI._GameUIInstance.placeYourBets.SetActive(false);

@@ -72,10 +72,9 @@ namespace BaccaratTimer
 
         public static int GetTotalBet()
         {
-            int total= GetCategory(BetType.Player).TotalBet +
+            return GetCategory(BetType.Player).TotalBet +
                    GetCategory(BetType.banker).TotalBet +
                    GetCategory(BetType.Tie).TotalBet ;
-                   return total;
         }
 
         public static void ClearAllBets()
@@ -327,7 +326,6 @@ namespace BaccaratTimer
                 GameObject PlayerChipObject= Instantiate(GameUI._GameUIInstance.coinPrefab);
                 PlayerChipObject.transform.SetParent(GameUI._GameUIInstance.playerCoinParent, false);
                 PlayerChipObject.transform.position = GameUI._GameUIInstance.playerCoinParent.transform.position;
-                int count = GetCategory(BetType.Player).TotalBet;
                 spriteSelection(PlayerChipObject, GetCategory(BetType.Player).TotalBet);
                 PlayerChipObject.transform.GetChild(0).GetComponent<Text>().text = GetCategory(BetType.Player).TotalBet.ToString();
 
@@ -339,7 +337,6 @@ namespace BaccaratTimer
                 GameObject bankerObject = Instantiate(GameUI._GameUIInstance.coinPrefab);
                 bankerObject.transform.SetParent(GameUI._GameUIInstance.bankerCoinParent, false);
                 bankerObject.transform.position = GameUI._GameUIInstance.bankerCoinParent.transform.position;
-                int count = GetCategory(BetType.banker).TotalBet;
                 spriteSelection(bankerObject, GetCategory(BetType.banker).TotalBet);
                 bankerObject.transform.GetChild(0).GetComponent<Text>().text = GetCategory(BetType.banker).TotalBet.ToString();
                 bankerObject.SetActive(true);
@@ -350,7 +347,6 @@ namespace BaccaratTimer
                 GameObject TieChipObject = Instantiate(GameUI._GameUIInstance.coinPrefab);
                 TieChipObject.transform.SetParent(GameUI._GameUIInstance.tieCoinParent, false);
                 TieChipObject.transform.position = GameUI._GameUIInstance.tieCoinParent.transform.position;
-                int count = GetCategory(BetType.Tie).TotalBet;
                 spriteSelection(TieChipObject, GetCategory(BetType.Tie).TotalBet);
                 TieChipObject.transform.GetChild(0).GetComponent<Text>().text = GetCategory(BetType.Tie).TotalBet.ToString();
 

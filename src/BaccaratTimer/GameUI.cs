@@ -344,7 +344,6 @@ namespace BaccaratTimer
 
         void UserLeaveonFailure(string error)
         {
-            string message = error;
             Debug.Log("error  " + error);
         }
 
@@ -475,7 +474,6 @@ namespace BaccaratTimer
 
         void OnBaccaratHistoryFail(string error)
         {
-            string message = error;
             Debug.Log(error);
         }
 
@@ -845,7 +843,6 @@ namespace BaccaratTimer
 
         private void onFailure(string error)
         {
-            string message = error;
             Debug.Log(error);
         }
     }

@@ -32,7 +32,6 @@ namespace BaccaratTimer
         public void failureCall(string error)
         {
             Debug.Log("LogOutFailed");
-            string message = error;
             Debug.Log(error);
         }
     }
