@@ -366,7 +366,7 @@ namespace Baccarat
             int[] denomination = new int[] { 100, 500, 1000, 2000, 5000 };
 
             // Example: 1500 matches 100, 500 and 1000, so the last match, sprites[2], is used.
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < denomination.Length; i++)
             {
                 if (totalBets >= denomination[i])
                 {

@@ -365,10 +365,10 @@ namespace BaccaratTimer
     /// </summary>
     public static void spriteSelection(GameObject go, int totalBets)
     {
-        int[] arr = new int[] { 100, 500, 1000, 2000, 5000 };
-        for (int i = 0; i < 5; i++)
+        int[] denomination = new int[] { 100, 500, 1000, 2000, 5000 };
+        for (int i = 0; i < denomination.Length; i++)
         {
-            if (totalBets >= arr[i])
+            if (totalBets >= denomination[i])
             {
                  go.GetComponent<Image>().sprite = GameUI._GameUIInstance.sprites[i];
             }

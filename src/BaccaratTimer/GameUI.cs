@@ -462,7 +462,7 @@ namespace BaccaratTimer
                 item2.text = backendData.gameIdHistory[i];
                 item3.text = (backendData.betHistory[i]).ToString();
                 item4.text = (backendData.winHistory[i]).ToString();
-                GameObject result = Instantiate(item) as GameObject;
+                GameObject result = Instantiate(item);
                 result.transform.SetParent(itemParent.transform, false);
                 result.SetActive(true);
                 Debug.Log("GameObect Created" +  result);
