@@ -344,7 +344,6 @@ namespace BaccaratTimer
 
         void UserLeaveonFailure(string error)
         {
-            string message = error;
             Debug.Log("error  " + error);
         }
 
@@ -463,7 +462,7 @@ namespace BaccaratTimer
                 item2.text = backendData.gameIdHistory[i];
                 item3.text = (backendData.betHistory[i]).ToString();
                 item4.text = (backendData.winHistory[i]).ToString();
-                GameObject result = Instantiate(item) as GameObject;
+                GameObject result = Instantiate(item);
                 result.transform.SetParent(itemParent.transform, false);
                 result.SetActive(true);
                 Debug.Log("GameObect Created" +  result);
@@ -475,7 +474,6 @@ namespace BaccaratTimer
 
         void OnBaccaratHistoryFail(string error)
         {
-            string message = error;
             Debug.Log(error);
         }
 
@@ -845,7 +843,6 @@ namespace BaccaratTimer
 
         private void onFailure(string error)
         {
-            string message = error;
             Debug.Log(error);
         }
     }
