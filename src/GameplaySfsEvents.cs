@@ -40,7 +40,7 @@ public class GameplaySfsEvents : MonoBehaviour
     
     public static string roomName = string.Empty;
     static int seatNumber_ = -1;
-    private bool isNetConnetced;
+    private bool internetLost;
 
     #region data sent from server
     /// <summary>
@@ -486,7 +486,6 @@ public class GameplaySfsEvents : MonoBehaviour
         {
             BetPanel.ActivateDeactivateBetPanel(false);
         }
-        string messageToShow = dataObject.GetUtfString("message");
     }
 
     public void HandleCardDealt(SFSObject dataObject)
@@ -816,7 +815,7 @@ public class GameplaySfsEvents : MonoBehaviour
     }
 
     /// <summary>
-    /// Polls a public site to detect internet access. isNetConnetced is set while the network is
+    /// Polls a public site to detect internet access. internetLost is set while the network is
     /// down. The first successful poll after an outage clears it and starts the server reconnection
     /// and its time limit. Otherwise polling repeats every four seconds.
     /// </summary>
@@ -831,9 +830,9 @@ public class GameplaySfsEvents : MonoBehaviour
             ping.Dispose();
             Debug.Log("Connected!!");
             yield return new WaitForSeconds(4);
-            if (isNetConnetced)
+            if (internetLost)
             {
-                isNetConnetced = false;
+                internetLost = false;
                 StartCoroutine(SfsConnection());
                 StartCoroutine(ReconnectionClock());
             }
@@ -846,7 +845,7 @@ public class GameplaySfsEvents : MonoBehaviour
         else
         {
             ping.Dispose();
-            isNetConnetced = true;
+            internetLost = true;
             // Scheduled game-clock events are cleared while offline, so that timers do not fire
             // against a table state the client can no longer update.
             GameClock.RemoveAllEvents();

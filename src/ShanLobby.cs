@@ -13,7 +13,7 @@ public class ShanLobby : MonoBehaviour
     public LoadingIndicator loadingIndicator;
     public GameObject popUp;
     public static ShanLobby instance_;
-    bool isNetConnetced;
+    bool internetLost;
 
     public static event System.Action Connected;
 
@@ -109,7 +109,7 @@ public class ShanLobby : MonoBehaviour
     }
 
     /// <summary>
-    /// Polls every 4 s; isNetConnetced marks that a drop was seen, so reconnection starts only once
+    /// Polls every 4 s; internetLost marks that a drop was seen, so reconnection starts only once
     /// the ping succeeds after a failure.
     /// </summary>
     IEnumerator ConnectToInternet_c()
@@ -121,9 +121,9 @@ public class ShanLobby : MonoBehaviour
             ping.Dispose();
             Debug.Log("Connected!!");
             yield return new WaitForSeconds(4);
-            if (isNetConnetced)
+            if (internetLost)
             {
-                isNetConnetced = false;
+                internetLost = false;
                 StartCoroutine(SfsConnection());
                 StartCoroutine(ReconnectionClock());
             }
@@ -135,7 +135,7 @@ public class ShanLobby : MonoBehaviour
         else
         {
             ping.Dispose();
-            isNetConnetced = true;
+            internetLost = true;
             // Scheduled game clock events are cleared on a drop.
             GameClock.RemoveAllEvents();
             Debug.Log(" DisConnected!");
