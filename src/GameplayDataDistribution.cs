@@ -384,7 +384,7 @@ public class GameplayDataDistribution : MonoBehaviour
                 TableUI.instance.drawDealtPopUp.SetActive(true);
                 // The countdown starts from the betting timer in the info data, not from a value
                 // in this event.
-                TableUI.instance.timer = float.Parse(GameplaySfsEvents.LoadInfoData.bettingTimer.ToString());
+                TableUI.instance.timer = GameplaySfsEvents.LoadInfoData.bettingTimer;
                 // The coroutine is stopped and started by name so that a new dealt event restarts
                 // the clock rather than adding a second one.
                 StopCoroutine("StartClock");

@@ -434,17 +434,15 @@ public class PlayerSeat : MonoBehaviour
     /// </summary>
     IEnumerator WinAmountAnim(double amount)
     {
-        float currentFill = 0;
+        float currentAmount = 0;
         float t = 0;
-        float x = 0;
-        float amount_ = float.Parse(amount.ToString());
+        float amount_ = (float)amount;
         while (t < 2)
         {
 
-            currentFill = Mathf.Lerp(0, amount_, t / 2);
-            x = currentFill;
+            currentAmount = Mathf.Lerp(0, amount_, t / 2);
             t += Time.deltaTime;
-            playerBets = double.Parse(x.ToString("N0"));
+            playerBets = double.Parse(currentAmount.ToString("N0"));
             yield return null;
         }
         // The final value is winLooseAmount even though the ramp targets the amount passed in.
@@ -457,17 +455,15 @@ public class PlayerSeat : MonoBehaviour
     /// </summary>
     IEnumerator LooseAmountAnim(double amount)
     {
-        float currentFill = 0;
+        float currentAmount = 0;
         float t = 0;
-        float x = 0;
-        float amount_ = float.Parse(amount.ToString());
+        float amount_ = (float)amount;
         while (t < 2)
         {
 
-            currentFill = Mathf.Lerp(amount_, 0, t / 2);
-            x = currentFill;
+            currentAmount = Mathf.Lerp(amount_, 0, t / 2);
             t += Time.deltaTime;
-            playerBets = double.Parse(x.ToString("N0"));
+            playerBets = double.Parse(currentAmount.ToString("N0"));
             yield return null;
         }
         playerBets = 0;

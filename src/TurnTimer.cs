@@ -12,7 +12,7 @@ public class TurnTimer : MonoBehaviour
     private void OnEnable()
     {
         // A betting timer of zero gives an infinite step, so the fill jumps to 1 at once.
-        turnTime = float.Parse(GameplaySfsEvents.LoadInfoData.bettingTimer.ToString());
+        turnTime = GameplaySfsEvents.LoadInfoData.bettingTimer;
         gameObject.GetComponent<Image>().fillAmount = 0;
     }
     private void Update()
