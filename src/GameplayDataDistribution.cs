@@ -159,8 +159,7 @@ public class GameplayDataDistribution : MonoBehaviour
                     {
                         // A matched player with an empty card string is skipped.
                         if (String.IsNullOrEmpty(GameplaySfsEvents.LoadInfoData.playerOpenCards[i])) continue;
-                        string[] tempCards = null;
-                        tempCards = GameplaySfsEvents.LoadInfoData.playerOpenCards[i].Split(',');
+                        string[] tempCards = GameplaySfsEvents.LoadInfoData.playerOpenCards[i].Split(',');
                         // A first token of "-1" or empty means the player holds no cards.
                         if (tempCards[0] == "-1" || String.IsNullOrEmpty(tempCards[0]))
                         {
@@ -323,8 +322,7 @@ public class GameplayDataDistribution : MonoBehaviour
             {
                 if (GameplaySfsEvents.LoadPlayerCardData.playersName[i] == TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().playerName)
                 {
-                    string[] tempCards = null;
-                    tempCards = GameplaySfsEvents.LoadPlayerCardData.playerCards[i].Split(',');
+                    string[] tempCards = GameplaySfsEvents.LoadPlayerCardData.playerCards[i].Split(',');
                     // A first token of "-1" means no cards to show, so the seat keeps its current
                     // cards.
                     if (tempCards[0] != "-1")
@@ -344,8 +342,7 @@ public class GameplayDataDistribution : MonoBehaviour
                 string card1 = string.Empty;
                 if(UserStatics.username.Value == GameplaySfsEvents.LoadPlayerCardData.playersName[i])
                 {
-                    string[] tempPlayerCard = new string[3];
-                    tempPlayerCard = GameplaySfsEvents.LoadPlayerCardData.playerCards[i].Split(',');
+                    string[] tempPlayerCard = GameplaySfsEvents.LoadPlayerCardData.playerCards[i].Split(',');
                     // When the string has no comma, Split returns one element, so index 0 always
                     // exists.
                     card0 = tempPlayerCard[0];
@@ -478,8 +475,7 @@ public class GameplayDataDistribution : MonoBehaviour
                 if (GameplaySfsEvents.LoadWinnerData.playerName[i] == TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().playerName)
                 {
 
-                    string[] tempCards = null;
-                    tempCards = GameplaySfsEvents.LoadWinnerData.playerCards[i].Split(',');
+                    string[] tempCards = GameplaySfsEvents.LoadWinnerData.playerCards[i].Split(',');
                     if (tempCards[0] != "-1")
                     {
                         TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().setPlayerCard = tempCards;
@@ -569,7 +565,7 @@ public class GameplayDataDistribution : MonoBehaviour
                 // gets neither animation.
                 if (GameplaySfsEvents.LoadWinnerData.playerName[i] == TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().playerName && GameplaySfsEvents.LoadWinnerData.winLoss[i] == "loss")
                 {
-                    var winLooaseAmount = TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().winLooseAmount;
+                    var winLooseAmount = TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().winLooseAmount;
                     TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().ActivateHeader("LOOSE");
                     var looserPos = TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().playerBetStatusObject.transform;
                     TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().LooseCoinAnim(looserPos, bankerPos);
@@ -579,7 +575,7 @@ public class GameplayDataDistribution : MonoBehaviour
                         if (TableUI.instance.seatContainor.transform.GetChild(k).GetComponent<PlayerSeat>().isBanker)
                         {
                             var currentBet = TableUI.instance.seatContainor.transform.GetChild(k).GetComponent<PlayerSeat>().playerBets;
-                            TableUI.instance.seatContainor.transform.GetChild(k).GetComponent<PlayerSeat>().playerBets = currentBet + winLooaseAmount;
+                            TableUI.instance.seatContainor.transform.GetChild(k).GetComponent<PlayerSeat>().playerBets = currentBet + winLooseAmount;
                         }
                     }
                 }
@@ -623,8 +619,6 @@ public class GameplayDataDistribution : MonoBehaviour
 
             if (TableUI.instance.seatContainor.transform.GetChild(i).GetComponent<PlayerSeat>().isBanker)
             {
-                var currentBet = TableUI.instance.seatContainor.transform.GetChild(i).GetComponent<PlayerSeat>().playerBets;
-
                 TableUI.instance.seatContainor.transform.GetChild(i).GetComponent<PlayerSeat>().playerBets = GameplaySfsEvents.LoadWinnerData.bankerPot;
             }
         }
@@ -641,7 +635,6 @@ public class GameplayDataDistribution : MonoBehaviour
 
                     if(GameplaySfsEvents.LoadWinnerData.winLoss[i] == "win")
                     {
-                        var winnerPos = TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().playerBetStatusObject.transform;
                         TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().OnWinnerAnim();
 
                         // The win sound plays only for the local user and only while no "sound"
@@ -650,10 +643,6 @@ public class GameplayDataDistribution : MonoBehaviour
                         {
                             AudioPlayer.PlaySFX("win", 0f);
                         }
-                    }
-                    else
-                    {
-                        var loosePos = TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().playerBetStatusObject.transform;
                     }
 
                     TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().score = GameplaySfsEvents.LoadWinnerData.scores[i].ToString();
@@ -723,8 +712,7 @@ public class GameplayDataDistribution : MonoBehaviour
             if (TableUI.instance.seatContainor.transform.GetChild(j).gameObject.activeSelf && TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().playerName == GameplaySfsEvents.LoadPlayerAutoCardDraw.drawCardPlayer && TableUI.instance.seatContainor.transform.GetChild(j).GetComponent<PlayerSeat>().playerType)
             {
                 
-                string[] tempCards = new string[3];
-                tempCards = GameplaySfsEvents.LoadPlayerAutoCardDraw.card.Split(',');
+                string[] tempCards = GameplaySfsEvents.LoadPlayerAutoCardDraw.card.Split(',');
                 // A "-1" first token ends the method, so the local user's deal cards are not
                 // updated either.
                 if(tempCards[0] == "-1")
@@ -742,8 +730,7 @@ public class GameplayDataDistribution : MonoBehaviour
         string card1 = string.Empty;
         if (UserStatics.username.Value == GameplaySfsEvents.LoadPlayerAutoCardDraw.drawCardPlayer)
         {
-            string[] tempPlayerCard = new string[3];
-            tempPlayerCard = GameplaySfsEvents.LoadPlayerAutoCardDraw.card.Split(',');
+            string[] tempPlayerCard = GameplaySfsEvents.LoadPlayerAutoCardDraw.card.Split(',');
             card0 = tempPlayerCard[0];
 
             for (int j = 0; j < tempPlayerCard.Length; j++)
@@ -769,8 +756,7 @@ public class GameplayDataDistribution : MonoBehaviour
 
                 if (TableUI.instance.seatContainor.transform.GetChild(i).gameObject.activeSelf && TableUI.instance.seatContainor.transform.GetChild(i).GetComponent<PlayerSeat>().playerName == GameplaySfsEvents.LoadCardDistributeData.playerName[j])
                 {
-                    string[] tempCards = new string[3];
-                    tempCards = GameplaySfsEvents.LoadCardDistributeData.cards[j].Split(',');
+                    string[] tempCards = GameplaySfsEvents.LoadCardDistributeData.cards[j].Split(',');
                     if (tempCards[0] != "-1")
                     {
                         TableUI.instance.seatContainor.transform.GetChild(i).GetComponent<PlayerSeat>().setPlayerCard = tempCards;
@@ -784,8 +770,7 @@ public class GameplayDataDistribution : MonoBehaviour
 
                     if (UserStatics.username.Value == GameplaySfsEvents.LoadCardDistributeData.playerName[j])
                     {
-                        string[] tempPlayerCard = new string[3];
-                        tempPlayerCard = GameplaySfsEvents.LoadCardDistributeData.cards[j].Split(',');
+                        string[] tempPlayerCard = GameplaySfsEvents.LoadCardDistributeData.cards[j].Split(',');
                         card0 = tempPlayerCard[0];
 
                         for (int k = 0; k < tempPlayerCard.Length; k++)
@@ -827,8 +812,7 @@ public class GameplayDataDistribution : MonoBehaviour
         {
             if (TableUI.instance.seatContainor.transform.GetChild(i).gameObject.activeSelf && TableUI.instance.seatContainor.transform.GetChild(i).GetComponent<PlayerSeat>().playerName == GameplaySfsEvents.LoadPLayerDrawCardData.drawCardPlayer)
             {
-                string[] tempCards = new string[3];
-                tempCards = GameplaySfsEvents.LoadPLayerDrawCardData.cards.Split(',');
+                string[] tempCards = GameplaySfsEvents.LoadPLayerDrawCardData.cards.Split(',');
                 Debug.Log("GameplaySfsEvents.LoadPLayerDrawCardData.cards : " + GameplaySfsEvents.LoadPLayerDrawCardData.cards);
                 // A "-1" first token ends the method before the local user's draw controls are
                 // touched.
@@ -848,8 +832,7 @@ public class GameplayDataDistribution : MonoBehaviour
         string card1 = string.Empty;
         if (UserStatics.username.Value == GameplaySfsEvents.LoadPLayerDrawCardData.drawCardPlayer)
         {
-            string[] tempPlayerCard = new string[3];
-            tempPlayerCard = GameplaySfsEvents.LoadPLayerDrawCardData.cards.Split(',');
+            string[] tempPlayerCard = GameplaySfsEvents.LoadPLayerDrawCardData.cards.Split(',');
             card0 = tempPlayerCard[0];
 
             for (int k = 0; k < tempPlayerCard.Length; k++)
