@@ -31,10 +31,10 @@ public class Reconnection : MonoBehaviour
         {
             popup.SetActive(false);
         }
-        StartCoroutine(clicked());
+        StartCoroutine(CheckInternet());
     }
 
-    IEnumerator clicked()
+    IEnumerator CheckInternet()
     {
         WWW ping = new WWW("https://www.google.com");
         yield return ping;
