@@ -182,7 +182,7 @@ public class UISLotManager : MonoBehaviour
 
 
         int i = 0;
-        int sNoString = 0;
+        int serialNumber = 0;
         // playedLines, play and win are indexed by i and must be at least as long as sessions;
         // with an empty sessions array no rows are made.
         for (; i <= (handlerVariable.sessions.Length - 1); i++)
@@ -190,16 +190,16 @@ public class UISLotManager : MonoBehaviour
             Debug.Log("i ===== > " + i);
             // The template Text fields are filled before each Instantiate, so every clone copies
             // that row's values.
-            sNo.text = (sNoString + 1).ToString();
+            sNo.text = (serialNumber + 1).ToString();
             handId.text = handlerVariable.sessions[i];
             playedLines.text = handlerVariable.playedLines[i].ToString();
             play.text = handlerVariable.play[i].ToString();
             win.text = handlerVariable.win[i].ToString();
-            GameObject batters = Instantiate(item);
-            batters.transform.SetParent(itemParent.transform, false);
-            batters.SetActive(true);
-            Debug.Log("GameObect Created" + batters);
-            sNoString++;
+            GameObject row = Instantiate(item);
+            row.transform.SetParent(itemParent.transform, false);
+            row.SetActive(true);
+            Debug.Log("GameObect Created" + row);
+            serialNumber++;
 
         }
         // Totals come from the server and are not summed here.
@@ -210,8 +210,6 @@ public class UISLotManager : MonoBehaviour
 
     private void OnHistoryClickFailure(string error)
     {
-        string message = error;
-
         Debug.Log(error);
 
 
