@@ -18,9 +18,9 @@ public class jackPot_scroll : MonoBehaviour
         for (int i = 0; i < jackyImages.Length; i++)
         {
             jackyImages[i].enabled = false;
-            StartCoroutine(delay_induce(0.5f * (i + 1), jackyImages[i]));
+            StartCoroutine(showImageAfter(0.5f * (i + 1), jackyImages[i]));
         }
-        StartCoroutine(fillJackyValues(0.5f * (jackyImages.Length + 1)));
+        StartCoroutine(showJackpotTextAfter(0.5f * (jackyImages.Length + 1)));
     }
 
     void Start()
@@ -37,7 +37,7 @@ public class jackPot_scroll : MonoBehaviour
     /// <summary>
     /// Shows the image after time seconds.
     /// </summary>
-    IEnumerator delay_induce(float time, Image img)
+    IEnumerator showImageAfter(float time, Image img)
     {
         yield return new WaitForSeconds(time);
         img.enabled = true;
@@ -45,7 +45,7 @@ public class jackPot_scroll : MonoBehaviour
     /// <summary>
     /// After time seconds, swaps the row animation for the jackpot text.
     /// </summary>
-    IEnumerator fillJackyValues(float time)
+    IEnumerator showJackpotTextAfter(float time)
     {
         yield return new WaitForSeconds(time);
         jackpotRowAnim.SetActive(false);
