@@ -53,8 +53,7 @@ public class SlotCard:MonoBehaviour
 
     public void SetState(int s)
     {
-        List<GameObject> animsList = new List<GameObject>();
-        List<GameObject> animsList_ = new List<GameObject>();
+        List<GameObject> newBubbles = new List<GameObject>();
         foreach (GameObject b in bubbles) Destroy(b);
 
         int number = 0;
@@ -63,7 +62,7 @@ public class SlotCard:MonoBehaviour
         for (int i = 1; i < transform.childCount; i++)
         {
             
-            GameObject anim = null;
+            GameObject bubble = null;
             if (gameObject.GetComponentInChildren <anim>() != null)
             {
                 // Only when the object is named underwater, pirate or panda is the anim component
@@ -90,12 +89,12 @@ public class SlotCard:MonoBehaviour
             {
                 // In state 1, each child named Anim1 is copied under bubbleParent with the same
                 // position and scale, then hidden.
-                anim = Instantiate(transform.GetChild(i).gameObject);
-                anim.transform.SetParent(bubbleParent.transform);
-                anim.transform.localScale = transform.GetChild(i).gameObject.transform.localScale;
-                anim.transform.position = transform.GetChild(i).gameObject.transform.position;
-                anim.SetActive(false);
-                animsList_.Add(anim);
+                bubble = Instantiate(transform.GetChild(i).gameObject);
+                bubble.transform.SetParent(bubbleParent.transform);
+                bubble.transform.localScale = transform.GetChild(i).gameObject.transform.localScale;
+                bubble.transform.position = transform.GetChild(i).gameObject.transform.position;
+                bubble.SetActive(false);
+                newBubbles.Add(bubble);
             }
             if (s == 0)
             {
@@ -109,7 +108,7 @@ public class SlotCard:MonoBehaviour
             if (transform.GetChild(i).gameObject.name == "Anim1" && s==1)
             {
 
-                anim.SetActive(i <= s + 1);
+                bubble.SetActive(i <= s + 1);
 
                 // In state 1 with an Anim1 child, children 1 and 2 are turned off again after the
                 // copy is shown.
@@ -117,12 +116,12 @@ public class SlotCard:MonoBehaviour
                 transform.GetChild(2).gameObject.SetActive(false);
 
                 // Picks at random among the copies made so far in this call.
-                number = UnityEngine.Random.Range(0, animsList_.Count);
-                t = animsList_[number].gameObject.transform;
+                number = UnityEngine.Random.Range(0, newBubbles.Count);
+                t = newBubbles[number].gameObject.transform;
             }
            
         }
-        bubbles = animsList_;
+        bubbles = newBubbles;
     }
 
 
