@@ -28,7 +28,7 @@ public class BetlineRenderer : MonoBehaviour
 	public void UpdateLine()
 	{
         // Sets unit scale, replacing the 100x scale set by Spawn.
-        transform.localScale = new Vector3(1, 1, 1);
+        transform.localScale = Vector3.one;
 
 		uiRenderer.Points = new Vector2[points.Length];
 		UnityEngine.Debug.Log ("points : "+points.Length);

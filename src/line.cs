@@ -36,7 +36,7 @@ public class line : MonoBehaviour {
         // the locaiton of the lines
         Vector3 differenceVector = pointB - pointA;
 		
-        RectTransform newLine = Instantiate(imageRectTransform) as RectTransform;
+        RectTransform newLine = Instantiate(imageRectTransform);
 		// Passing false keeps the template's local layout values, so the copy is positioned in the
 		// parent's space.
 		newLine.transform.SetParent(this.parent.transform, false);
