@@ -11,7 +11,7 @@ public class TurnChange : MonoBehaviour {
 		{
 			if (instance == null)
 			{
-				instance = FindObjectOfType(typeof(TurnChange)) as TurnChange;
+				instance = FindObjectOfType<TurnChange>();
 			}
 
 			return instance;

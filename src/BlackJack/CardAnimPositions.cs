@@ -766,7 +766,7 @@ namespace BlackJack
 				
 				BlackJackStatics.Instance.splitTurn = 2;
 				Debug.Log (" --------------------- ");
-				GameObject go = (GameObject)Instantiate (CardGameObject, startTransform, Quaternion.identity);
+				GameObject go = Instantiate (CardGameObject, startTransform, Quaternion.identity);
 				go.name = "Iddfd";
 				go.GetComponent<Image> ().sprite = cardbackSprite;
 					go.transform.position = new Vector3 (go.transform.position.x, go.transform.position.y, 0f);
@@ -838,7 +838,7 @@ namespace BlackJack
 					
 					BlackJackStatics.Instance.splitTurn = 2;
 					Debug.Log (" --------------------- ");
-					GameObject go = (GameObject)Instantiate (CardGameObject, startTransform, Quaternion.identity);
+					GameObject go = Instantiate (CardGameObject, startTransform, Quaternion.identity);
 					go.name = "Iddfd";
 					go.GetComponent<Image> ().sprite = cardbackSprite;
 					go.transform.position = new Vector3 (go.transform.position.x, go.transform.position.y, 0f);
@@ -899,7 +899,7 @@ namespace BlackJack
 
 
 					BlackJackStatics.Instance.splitTurn = 2;
-					GameObject go = (GameObject)Instantiate (CardGameObject, startTransform, Quaternion.identity);
+					GameObject go = Instantiate (CardGameObject, startTransform, Quaternion.identity);
 					go.name = "Iddfd";
 					go.GetComponent<Image> ().sprite = cardbackSprite;
 					go.transform.position = new Vector3 (go.transform.position.x, go.transform.position.y, 0f);
@@ -971,7 +971,7 @@ namespace BlackJack
 				if (CoinsAnimations.Instance.target != null) {
 
 				if (CoinsAnimations.Instance.target.tag == "betSlot1") {
-					GameObject go = (GameObject)Instantiate (CardGameObject, startTransform, Quaternion.identity);
+					GameObject go = Instantiate (CardGameObject, startTransform, Quaternion.identity);
 					go.name = "Iddfd";
 					go.GetComponent<Image> ().sprite = cardbackSprite;
 					go.transform.position = new Vector3 (go.transform.position.x, go.transform.position.y, 0f);
@@ -1038,7 +1038,7 @@ namespace BlackJack
 							pointer.SetActive (true);
 						}, 0.4f);
 				}else if (CoinsAnimations.Instance.target.tag == "betSlot2") {
-					GameObject go = (GameObject)Instantiate (CardGameObject, startTransform, Quaternion.identity);
+					GameObject go = Instantiate (CardGameObject, startTransform, Quaternion.identity);
 					go.GetComponent<Image> ().sprite = cardbackSprite;
 					go.name = "Iddfd";
 					go.transform.position = new Vector3 (go.transform.position.x, go.transform.position.y, 0f);
@@ -1101,7 +1101,7 @@ namespace BlackJack
 							pointer.SetActive (true);
 						}, 0.4f);
 				}else if (CoinsAnimations.Instance.target.tag == "betSlot3") {
-					GameObject go = (GameObject)Instantiate (CardGameObject, startTransform, Quaternion.identity);
+					GameObject go = Instantiate (CardGameObject, startTransform, Quaternion.identity);
 					go.name = "Iddfd";
 					go.GetComponent<Image> ().sprite = cardbackSprite;
 					go.transform.position = new Vector3 (go.transform.position.x, go.transform.position.y, 0f);
@@ -1200,7 +1200,7 @@ namespace BlackJack
 			}
 		} else if(target != null){
 			// Outside a split, a null target deals nothing.
-			GameObject go = (GameObject)Instantiate (CardGameObject, startTransform, Quaternion.identity);
+			GameObject go = Instantiate (CardGameObject, startTransform, Quaternion.identity);
 			go.name = "I have been created";
 			go.GetComponent<Image> ().sprite = cardbackSprite;
 			go.transform.SetParent (target.transform, false);
@@ -1229,7 +1229,7 @@ namespace BlackJack
 	/// non-null target.
 	/// </summary>
 	public void DistributeCard (GameObject target, float delay){
-			GameObject go = (GameObject)Instantiate (CardGameObject, startTransform, Quaternion.identity);
+			GameObject go = Instantiate (CardGameObject, startTransform, Quaternion.identity);
 		go.GetComponent<Image> ().sprite = cardbackSprite;
 		go.transform.SetParent (target.transform, false);
 		go.name = "hitt";
@@ -1256,7 +1256,7 @@ namespace BlackJack
 			// neither split first nor already split.
 			if (!BlackJackStatics.Instance.splitFirst [0] && !BlackJackStatics.Instance.splitDone[0] && BlackJackStatics.Instance.splitSlotNumber == 1) {
 
-				GameObject go = (GameObject)Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
+				GameObject go = Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
 				
 				go.transform.position = new Vector3 (go.transform.position.x, go.transform.position.y, 0f);
 				// Child 0 of the prefab is the hand. Its children 0 to 5 are the card row,
@@ -1279,7 +1279,7 @@ namespace BlackJack
 				spCards.Push = split1.transform.GetChild (5).gameObject;
 				splitPair.Add (spCards);
 
-					GameObject g = (GameObject)Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
+					GameObject g = Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
 					g.transform.position = new Vector3 (g.transform.position.x, g.transform.position.y, 0f);
 					split2 = g.transform.GetChild (0).gameObject;
 				split2.transform.position = new Vector3 (split2.transform.position.x, split2.transform.position.y, 0f);
@@ -1306,7 +1306,7 @@ namespace BlackJack
 					split1.GetComponentInChildren<HorizontalLayoutGroup> ().padding.left = -83;
 				}
 			} else if (!BlackJackStatics.Instance.splitFirst [1] && !BlackJackStatics.Instance.splitDone[1]&& BlackJackStatics.Instance.splitSlotNumber == 2) {
-				GameObject go = (GameObject)Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
+				GameObject go = Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
 				go.transform.position = new Vector3 (go.transform.position.x, go.transform.position.y, 0f);
 				split1 = go.transform.GetChild (0).gameObject;
 				split1.transform.position = new Vector3 (split1.transform.position.x, split1.transform.position.y, 0f);
@@ -1325,7 +1325,7 @@ namespace BlackJack
 				splitPair.Add (spCards);
 
 
-					GameObject g = (GameObject)Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
+					GameObject g = Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
 					g.transform.position = new Vector3 (g.transform.position.x, g.transform.position.y, 0f);
 					split2 = g.transform.GetChild (0).gameObject;
 				split2.transform.position = new Vector3 (split2.transform.position.x, split2.transform.position.y, 0f);
@@ -1357,7 +1357,7 @@ namespace BlackJack
 				}
 
 			} else if (!BlackJackStatics.Instance.splitFirst [2] && !BlackJackStatics.Instance.splitDone[2] && BlackJackStatics.Instance.splitSlotNumber == 3) {
-				GameObject go = (GameObject)Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
+				GameObject go = Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
 				go.transform.position = new Vector3 (go.transform.position.x, go.transform.position.y, 0f);
 				split1 = go.transform.GetChild (0).gameObject;
 				split1.transform.position = new Vector3 (split1.transform.position.x, split1.transform.position.y, 0f);
@@ -1375,7 +1375,7 @@ namespace BlackJack
 				spCards.Push = split1.transform.GetChild (5).gameObject;
 				splitPair.Add (spCards);
 
-					GameObject g = (GameObject)Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
+					GameObject g = Instantiate (SplitCardPrefab, startTransform, Quaternion.identity);
 					g.transform.position = new Vector3 (g.transform.position.x, g.transform.position.y, 0f);
 					split2 = g.transform.GetChild (0).gameObject;
 				split2.transform.position = new Vector3 (split2.transform.position.x, split2.transform.position.y, 0f);

@@ -969,7 +969,7 @@ namespace BlackJack
             {
                 Vector3 t = insuranceTarget[0].transform.position;
                 // Create additional bet and show for winner
-                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity) as GameObject;
+                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity);
                 instance.transform.SetParent(insuranceTarget[0].transform, false);
 
                 instance.GetComponent<RectTransform>().anchorMin = insuranceTarget[0].GetComponent<RectTransform>().anchorMin;
@@ -997,7 +997,7 @@ namespace BlackJack
             {
                 Vector3 t = insuranceTarget[1].transform.position;
                 // Create additional bet and show for winner
-                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity) as GameObject;
+                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity);
                 instance.transform.SetParent(insuranceTarget[1].transform, false);
 
                 instance.GetComponent<RectTransform>().anchorMin = insuranceTarget[1].GetComponent<RectTransform>().anchorMin;
@@ -1021,7 +1021,7 @@ namespace BlackJack
             {
                 Vector3 t = insuranceTarget[2].transform.position;
                 // Create additional bet and show for winner
-                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity) as GameObject;
+                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity);
                 instance.transform.SetParent(insuranceTarget[2].transform, false);
 
                 instance.GetComponent<RectTransform>().anchorMin = insuranceTarget[2].GetComponent<RectTransform>().anchorMin;
@@ -1055,7 +1055,7 @@ namespace BlackJack
 
                 Vector3 t = insuranceTarget[0].transform.position;
                 // Create additional bet and show for winner
-                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity) as GameObject;
+                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity);
                 instance.transform.SetParent(insuranceTarget[0].transform, false);
 
                 instance.GetComponent<RectTransform>().anchorMin = insuranceTarget[0].GetComponent<RectTransform>().anchorMin;
@@ -1080,7 +1080,7 @@ namespace BlackJack
                 
                 Vector3 t = insuranceTarget[1].transform.position;
                 // Create additional bet and show for winner
-                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity) as GameObject;
+                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity);
                 instance.transform.SetParent(insuranceTarget[1].transform, false);
 
                 instance.GetComponent<RectTransform>().anchorMin = insuranceTarget[1].GetComponent<RectTransform>().anchorMin;
@@ -1106,7 +1106,7 @@ namespace BlackJack
 
                 Vector3 t = insuranceTarget[2].transform.position;
                 // Create additional bet and show for winner
-                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity) as GameObject;
+                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity);
                 instance.transform.SetParent(insuranceTarget[2].transform, false);
 
                 instance.GetComponent<RectTransform>().anchorMin = insuranceTarget[2].GetComponent<RectTransform>().anchorMin;
@@ -1138,7 +1138,7 @@ namespace BlackJack
             {
                 Vector3 t = insuranceTarget[0].transform.position;
                 // Create additional bet and show for winner
-                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity) as GameObject;
+                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity);
                 instance.transform.SetParent(insuranceTarget[0].transform, false);
 
                 instance.GetComponent<RectTransform>().anchorMin = insuranceTarget[0].GetComponent<RectTransform>().anchorMin;
@@ -1163,7 +1163,7 @@ namespace BlackJack
                
                 Vector3 t = insuranceTarget[1].transform.position;
                 // Create additional bet and show for winner
-                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity) as GameObject;
+                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity);
                 instance.transform.SetParent(insuranceTarget[1].transform, false);
 
                 instance.GetComponent<RectTransform>().anchorMin = insuranceTarget[1].GetComponent<RectTransform>().anchorMin;
@@ -1189,7 +1189,7 @@ namespace BlackJack
 
                 Vector3 t = insuranceTarget[2].transform.position;
                 // Create additional bet and show for winner
-                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity) as GameObject;
+                GameObject instance = Instantiate(Insurance_Prefab, t, Quaternion.identity);
                 instance.transform.SetParent(insuranceTarget[2].transform, false);
 
                 instance.GetComponent<RectTransform>().anchorMin = insuranceTarget[2].GetComponent<RectTransform>().anchorMin;
@@ -1402,7 +1402,7 @@ namespace BlackJack
             {
                 Vector3 t = j.transform.position;
                 // Create additional bet and show for winner
-                GameObject instance = Instantiate(j, t, Quaternion.identity) as GameObject;
+                GameObject instance = Instantiate(j, t, Quaternion.identity);
 
                 instance.transform.SetParent(Slots.Instance.BetSlot[index].transform, false);
 
