@@ -2598,14 +2598,14 @@ namespace BlackJack
         }
 
         /// <summary>
-        /// test is the 0-based spot index. push[1] returns the original coin stack: clones fly to
+        /// push[1] returns the original coin stack: clones fly to
         /// the matching chip prefab and are destroyed after 1.5 seconds, while the originals are
         /// hidden, not destroyed. push[0] returns the split clones the same way, and those are then
         /// destroyed. The push array needs two elements.
         /// </summary>
         public void SplitPush(int betSlot, bool[] push)
         {
-            int test = betSlot - 1;
+            int betSlotIndex = betSlot - 1;
             Debug.Log("Came Inside Push");
             Debug.Log("betSlot : " + betSlot);
             Debug.Log("push[0] : " + push[0]);
@@ -2616,13 +2616,13 @@ namespace BlackJack
                 {
                     CardAnimPositions.Instance.splitPair[0].Push.SetActive(true);
                     List<GameObject> temp = new List<GameObject>();
-                    foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                    foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                     {
                         Vector3 coinsvalue = coins.transform.position;
                         GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                        clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                        clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                        clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                        clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                        clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                        clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                         temp.Add(clone);
                     }
                     Debug.Log("temp.count : " + temp.Count);
@@ -2641,7 +2641,7 @@ namespace BlackJack
                             Destroy(coins);
                         }
                     }, 1.5f);
-                    foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                    foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                     {
                         coins.SetActive(false);
                     }
@@ -2654,9 +2654,9 @@ namespace BlackJack
                     {
                         Vector3 coinsvalue = coins.transform.position;
                         GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                        clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                        clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                        clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                        clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                        clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                        clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                         temp.Add(clone);
                     }
                     Debug.Log("temp.count : " + temp.Count);
@@ -2689,13 +2689,13 @@ namespace BlackJack
                     {
                         CardAnimPositions.Instance.splitPair[2].Push.SetActive(true);
                         List<GameObject> temp = new List<GameObject>();
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2712,7 +2712,7 @@ namespace BlackJack
                                 Destroy(coins);
                             }
                         }, 1.5f);
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             coins.SetActive(false);
                         }
@@ -2725,9 +2725,9 @@ namespace BlackJack
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2756,13 +2756,13 @@ namespace BlackJack
                     {
                         CardAnimPositions.Instance.splitPair[0].Push.SetActive(true);
                         List<GameObject> temp = new List<GameObject>();
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2779,7 +2779,7 @@ namespace BlackJack
                                 Destroy(coins);
                             }
                         }, 1.5f);
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             coins.SetActive(false);
                         }
@@ -2792,9 +2792,9 @@ namespace BlackJack
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2829,13 +2829,13 @@ namespace BlackJack
                     {
                         CardAnimPositions.Instance.splitPair[4].Push.SetActive(true);
                         List<GameObject> temp = new List<GameObject>();
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2852,7 +2852,7 @@ namespace BlackJack
                                 Destroy(coins);
                             }
                         }, 1.5f);
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             coins.SetActive(false);
                         }
@@ -2865,9 +2865,9 @@ namespace BlackJack
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2898,13 +2898,13 @@ namespace BlackJack
                     {
                         CardAnimPositions.Instance.splitPair[2].Push.SetActive(true);
                         List<GameObject> temp = new List<GameObject>();
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2921,7 +2921,7 @@ namespace BlackJack
                                 Destroy(coins);
                             }
                         }, 1.5f);
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             coins.SetActive(false);
                         }
@@ -2934,9 +2934,9 @@ namespace BlackJack
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2966,13 +2966,13 @@ namespace BlackJack
                     {
                         CardAnimPositions.Instance.splitPair[0].Push.SetActive(true);
                         List<GameObject> temp = new List<GameObject>();
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2989,7 +2989,7 @@ namespace BlackJack
                                 Destroy(coins);
                             }
                         }, 1.5f);
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             coins.SetActive(false);
                         }
@@ -3002,9 +3002,9 @@ namespace BlackJack
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
