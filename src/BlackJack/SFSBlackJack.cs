@@ -189,7 +189,7 @@ namespace BlackJack
             {
                 // The reply goes to OnDealSuccess. An exception while sending is reported through
                 // the error-handling request and is not rethrown, so the caller sees no failure.
-                BlackJackHandlers.DealHandler("Deal", slot1DealBet, slot2DealBet, slot3DealBet, UserStatics.userId.Value, 4, 1, OnDealSuccess, onFailure);
+                BlackJackHandlers.DealHandler("Deal", slot1DealBet, slot2DealBet, slot3DealBet, UserStatics.userId.Value, 4, GameStatics.BlackjackClientId, OnDealSuccess, onFailure);
             }
             catch (Exception e)
             {
@@ -1539,7 +1539,6 @@ namespace BlackJack
              Debug.Log("inside DealerCondition.................");
             BlackJackStatics.Instance.dealerBlackjack = dataObj.GetBool("dealerBlackJack");
 
-            List<int> stringArr = new List<int>();
             string[] dealerPoints = dataObj.GetUtfStringArray("dealerHandValue");
             var hand1 = dealerPoints[0].Split(',');
             BlackJackStatics.Instance.dealerPoints.Clear();
@@ -1808,12 +1807,11 @@ namespace BlackJack
         {
             int val = 0;
             string[] split;
-            List<int> player1 = new List<int>();
             string[] stringArr = dataObj.GetUtfStringArray("playerCards");
 
-            foreach (string stg in stringArr)
+            foreach (string cards in stringArr)
             {
-                split = stg.Split(',');
+                split = cards.Split(',');
                 int val1 = int.Parse(split[0]);
                 int val2 = int.Parse(split[1]);
                 if (val1 != -1 && val2 != -1)
@@ -1889,9 +1887,9 @@ namespace BlackJack
         void DealerCardDistribution(SFSObject dataObj)
         {
             string[] stringArr01 = dataObj.GetUtfStringArray("dealerCard");
-            foreach (string stngf in stringArr01)
+            foreach (string cards in stringArr01)
             {
-                var split1 = stngf.Split(',');
+                var split1 = cards.Split(',');
                 int dealerdCard1 = int.Parse(split1[0]);
                 int dealerdCard2 = int.Parse(split1[1]);
                 BlackJackStatics.Instance.dealerCards.Add(dealerdCard1);
