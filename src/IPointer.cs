@@ -392,12 +392,12 @@ public class IPointer : MonoBehaviour, IPointerClickHandler
                 ConditionalUI.Instance.InsuranceTraverse();
                 if (ConditionalUI.Instance.insuranceStack.Count > 0)
                 {
-                    GameObject currentPosition = ConditionalUI.Instance.insuranceStack.Peek();
-                    CoinsAnimations.Instance.target = currentPosition;
+                    GameObject nextSlot = ConditionalUI.Instance.insuranceStack.Peek();
+                    CoinsAnimations.Instance.target = nextSlot;
                     ConditionalUI.Instance.insuranceStack.Pop();
 
-                    ConditionalUI.Instance.BetHighLight(currentPosition);
-                    ConditionalUI.Instance.NextInsuranceSlot(currentPosition);
+                    ConditionalUI.Instance.BetHighLight(nextSlot);
+                    ConditionalUI.Instance.NextInsuranceSlot(nextSlot);
 
                 }
                 break;
@@ -436,12 +436,12 @@ public class IPointer : MonoBehaviour, IPointerClickHandler
                 ConditionalUI.Instance.InsuranceTraverse();
                 if (ConditionalUI.Instance.insuranceStack.Count > 0)
                 {
-                    GameObject currentPosition = ConditionalUI.Instance.insuranceStack.Peek();
-                    CoinsAnimations.Instance.target = currentPosition;
+                    GameObject nextSlot = ConditionalUI.Instance.insuranceStack.Peek();
+                    CoinsAnimations.Instance.target = nextSlot;
                     ConditionalUI.Instance.insuranceStack.Pop();
 
-                    ConditionalUI.Instance.BetHighLight(currentPosition);
-                    ConditionalUI.Instance.NextInsuranceSlot(currentPosition);
+                    ConditionalUI.Instance.BetHighLight(nextSlot);
+                    ConditionalUI.Instance.NextInsuranceSlot(nextSlot);
 
 
                 }
@@ -474,12 +474,12 @@ public class IPointer : MonoBehaviour, IPointerClickHandler
                 ConditionalUI.Instance.EvenMoneyTraverse();
                 if (ConditionalUI.Instance.evenMoneyStack.Count > 0)
                 {
-                    GameObject currentPosition = ConditionalUI.Instance.evenMoneyStack.Peek();
-                    CoinsAnimations.Instance.target = currentPosition;
+                    GameObject nextSlot = ConditionalUI.Instance.evenMoneyStack.Peek();
+                    CoinsAnimations.Instance.target = nextSlot;
                     ConditionalUI.Instance.evenMoneyStack.Pop();
 
-                    ConditionalUI.Instance.BetHighLight(currentPosition);
-                    ConditionalUI.Instance.NextEvenMoneySlot(currentPosition);
+                    ConditionalUI.Instance.BetHighLight(nextSlot);
+                    ConditionalUI.Instance.NextEvenMoneySlot(nextSlot);
 
                 }
                 break;
@@ -492,12 +492,12 @@ public class IPointer : MonoBehaviour, IPointerClickHandler
                 ConditionalUI.Instance.EvenMoneyTraverse();
                 if (ConditionalUI.Instance.evenMoneyStack.Count > 0)
                 {
-                    GameObject currentPosition = ConditionalUI.Instance.evenMoneyStack.Peek();
-                    CoinsAnimations.Instance.target = currentPosition;
+                    GameObject nextSlot = ConditionalUI.Instance.evenMoneyStack.Peek();
+                    CoinsAnimations.Instance.target = nextSlot;
                     ConditionalUI.Instance.evenMoneyStack.Pop();
 
-                    ConditionalUI.Instance.BetHighLight(currentPosition);
-                    ConditionalUI.Instance.NextEvenMoneySlot(currentPosition);
+                    ConditionalUI.Instance.BetHighLight(nextSlot);
+                    ConditionalUI.Instance.NextEvenMoneySlot(nextSlot);
 
 
                 }

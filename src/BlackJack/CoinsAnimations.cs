@@ -369,22 +369,20 @@ namespace BlackJack
         {
             if (Instance.target.transform.childCount >= 4)
             {
-                GameObject e = null;
-
-                e = betSlots[index].coinStack[betSlots[index].coinStack.Count - 1];
+                GameObject topCoin = betSlots[index].coinStack[betSlots[index].coinStack.Count - 1];
 
                 foreach (GameObject coin in betSlots[index].coinStack)
                 {
-                    if (coin != e)
+                    if (coin != topCoin)
                     {
                         Destroy(coin);
                     }
                 }
 
                 resetSlot(index);
-                GameObject prefab = CoinPrefab(e.tag);
+                GameObject prefab = CoinPrefab(topCoin.tag);
 
-                Destroy(e);
+                Destroy(topCoin);
 
                 // Emptied before the respawn so the list ends holding only the new chip.
                 betSlots[index].coinStack.Clear();

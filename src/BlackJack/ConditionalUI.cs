@@ -897,9 +897,9 @@ namespace BlackJack
         /// Moves the bet highlight to the given slot and removes it from the previous one; null
         /// removes the highlight entirely. It also sets the coin target to the given slot.
         /// </summary>
-        public void BetHighLight(GameObject elememt)
+        public void BetHighLight(GameObject betSlot)
         {
-            if (elememt == null)
+            if (betSlot == null)
             {
                 if (prevSelectedSlot != null)
                 {
@@ -922,7 +922,7 @@ namespace BlackJack
                 return;
             }
              
-            currentSelectedSlot = elememt;
+            currentSelectedSlot = betSlot;
             CoinsAnimations.Instance.target = currentSelectedSlot;
             currentSelectedSlot.GetComponent<Image>().enabled = false;
             if (currentSelectedSlot.tag == "betSlot1")
