@@ -189,7 +189,7 @@ namespace BlackJack
             {
                 // The reply goes to OnDealSuccess. An exception while sending is reported through
                 // the error-handling request and is not rethrown, so the caller sees no failure.
-                BlackJackHandlers.DealHandler("Deal", slot1DealBet, slot2DealBet, slot3DealBet, UserStatics.userId.Value, 4, 1, OnDealSuccess, onFailure);
+                BlackJackHandlers.DealHandler("Deal", slot1DealBet, slot2DealBet, slot3DealBet, UserStatics.userId.Value, 4, GameStatics.BlackjackClientId, OnDealSuccess, onFailure);
             }
             catch (Exception e)
             {
@@ -1539,7 +1539,6 @@ namespace BlackJack
              Debug.Log("inside DealerCondition.................");
             BlackJackStatics.Instance.dealerBlackjack = dataObj.GetBool("dealerBlackJack");
 
-            List<int> stringArr = new List<int>();
             string[] dealerPoints = dataObj.GetUtfStringArray("dealerHandValue");
             var hand1 = dealerPoints[0].Split(',');
             BlackJackStatics.Instance.dealerPoints.Clear();
@@ -1808,12 +1807,11 @@ namespace BlackJack
         {
             int val = 0;
             string[] split;
-            List<int> player1 = new List<int>();
             string[] stringArr = dataObj.GetUtfStringArray("playerCards");
 
-            foreach (string stg in stringArr)
+            foreach (string cards in stringArr)
             {
-                split = stg.Split(',');
+                split = cards.Split(',');
                 int val1 = int.Parse(split[0]);
                 int val2 = int.Parse(split[1]);
                 if (val1 != -1 && val2 != -1)
@@ -1889,9 +1887,9 @@ namespace BlackJack
         void DealerCardDistribution(SFSObject dataObj)
         {
             string[] stringArr01 = dataObj.GetUtfStringArray("dealerCard");
-            foreach (string stngf in stringArr01)
+            foreach (string cards in stringArr01)
             {
-                var split1 = stngf.Split(',');
+                var split1 = cards.Split(',');
                 int dealerdCard1 = int.Parse(split1[0]);
                 int dealerdCard2 = int.Parse(split1[1]);
                 BlackJackStatics.Instance.dealerCards.Add(dealerdCard1);
@@ -2598,14 +2596,14 @@ namespace BlackJack
         }
 
         /// <summary>
-        /// test is the 0-based spot index. push[1] returns the original coin stack: clones fly to
+        /// push[1] returns the original coin stack: clones fly to
         /// the matching chip prefab and are destroyed after 1.5 seconds, while the originals are
         /// hidden, not destroyed. push[0] returns the split clones the same way, and those are then
         /// destroyed. The push array needs two elements.
         /// </summary>
         public void SplitPush(int betSlot, bool[] push)
         {
-            int test = betSlot - 1;
+            int betSlotIndex = betSlot - 1;
             Debug.Log("Came Inside Push");
             Debug.Log("betSlot : " + betSlot);
             Debug.Log("push[0] : " + push[0]);
@@ -2616,13 +2614,13 @@ namespace BlackJack
                 {
                     CardAnimPositions.Instance.splitPair[0].Push.SetActive(true);
                     List<GameObject> temp = new List<GameObject>();
-                    foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                    foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                     {
                         Vector3 coinsvalue = coins.transform.position;
                         GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                        clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                        clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                        clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                        clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                        clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                        clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                         temp.Add(clone);
                     }
                     Debug.Log("temp.count : " + temp.Count);
@@ -2641,7 +2639,7 @@ namespace BlackJack
                             Destroy(coins);
                         }
                     }, 1.5f);
-                    foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                    foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                     {
                         coins.SetActive(false);
                     }
@@ -2654,9 +2652,9 @@ namespace BlackJack
                     {
                         Vector3 coinsvalue = coins.transform.position;
                         GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                        clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                        clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                        clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                        clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                        clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                        clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                         temp.Add(clone);
                     }
                     Debug.Log("temp.count : " + temp.Count);
@@ -2689,13 +2687,13 @@ namespace BlackJack
                     {
                         CardAnimPositions.Instance.splitPair[2].Push.SetActive(true);
                         List<GameObject> temp = new List<GameObject>();
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2712,7 +2710,7 @@ namespace BlackJack
                                 Destroy(coins);
                             }
                         }, 1.5f);
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             coins.SetActive(false);
                         }
@@ -2725,9 +2723,9 @@ namespace BlackJack
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2756,13 +2754,13 @@ namespace BlackJack
                     {
                         CardAnimPositions.Instance.splitPair[0].Push.SetActive(true);
                         List<GameObject> temp = new List<GameObject>();
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2779,7 +2777,7 @@ namespace BlackJack
                                 Destroy(coins);
                             }
                         }, 1.5f);
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             coins.SetActive(false);
                         }
@@ -2792,9 +2790,9 @@ namespace BlackJack
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2829,13 +2827,13 @@ namespace BlackJack
                     {
                         CardAnimPositions.Instance.splitPair[4].Push.SetActive(true);
                         List<GameObject> temp = new List<GameObject>();
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2852,7 +2850,7 @@ namespace BlackJack
                                 Destroy(coins);
                             }
                         }, 1.5f);
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             coins.SetActive(false);
                         }
@@ -2865,9 +2863,9 @@ namespace BlackJack
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2898,13 +2896,13 @@ namespace BlackJack
                     {
                         CardAnimPositions.Instance.splitPair[2].Push.SetActive(true);
                         List<GameObject> temp = new List<GameObject>();
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2921,7 +2919,7 @@ namespace BlackJack
                                 Destroy(coins);
                             }
                         }, 1.5f);
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             coins.SetActive(false);
                         }
@@ -2934,9 +2932,9 @@ namespace BlackJack
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2966,13 +2964,13 @@ namespace BlackJack
                     {
                         CardAnimPositions.Instance.splitPair[0].Push.SetActive(true);
                         List<GameObject> temp = new List<GameObject>();
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
@@ -2989,7 +2987,7 @@ namespace BlackJack
                                 Destroy(coins);
                             }
                         }, 1.5f);
-                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[test].coinStack)
+                        foreach (GameObject coins in CoinsAnimations.Instance.betSlots[betSlotIndex].coinStack)
                         {
                             coins.SetActive(false);
                         }
@@ -3002,9 +3000,9 @@ namespace BlackJack
                         {
                             Vector3 coinsvalue = coins.transform.position;
                             GameObject clone = Instantiate(coins, coinsvalue, Quaternion.identity);
-                            clone.transform.SetParent(Slots.Instance.BetSlot[test].transform, false);
-                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMin;
-                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[test].GetComponent<RectTransform>().anchorMax;
+                            clone.transform.SetParent(Slots.Instance.BetSlot[betSlotIndex].transform, false);
+                            clone.GetComponent<RectTransform>().anchorMin = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMin;
+                            clone.GetComponent<RectTransform>().anchorMax = Slots.Instance.BetSlot[betSlotIndex].GetComponent<RectTransform>().anchorMax;
                             temp.Add(clone);
                         }
                         Debug.Log("temp.count : " + temp.Count);
