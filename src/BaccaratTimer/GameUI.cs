@@ -329,7 +329,7 @@ namespace BaccaratTimer
         public void exit()
         {
             GameClock.RemoveAllEvents();
-            SceneManager.LoadSceneAsync("Lobby");
+            SceneManager.LoadSceneAsync(GameStatics.LobbyScene);
         }
 
         /// <summary>
