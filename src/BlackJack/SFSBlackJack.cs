@@ -2232,7 +2232,7 @@ namespace BlackJack
         public void OnConnectionLost(string error)
         {
             Debug.Log("connection to server lost!");
-            SceneManager.LoadSceneAsync("Login");
+            SceneManager.LoadSceneAsync(GameStatics.LoginScene);
         }
 
         private void SplitHit()
