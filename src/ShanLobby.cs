@@ -100,7 +100,7 @@ public class ShanLobby : MonoBehaviour
     public void OnLogout()
     {
         SFS.Logout();
-        SceneManager.LoadSceneAsync("Login");
+        SceneManager.LoadSceneAsync(GameStatics.LoginScene);
     }
 
     private void OnApplicationQuit()

@@ -36,7 +36,7 @@ public class SkipOutPlayer : MonoBehaviour
         GameStatics.PlayerDisconnected = 1;
         GameStatics.PlayerDisconnectedText = dataObject.GetString("message");
 
-        SceneManager.LoadSceneAsync("Login");
+        SceneManager.LoadSceneAsync(GameStatics.LoginScene);
       
     }
 }

@@ -279,7 +279,7 @@ public class TableUI : MonoBehaviour
     public void ExitYes()
     {
         // Loads the lobby without leaving the server room first, unlike OnLeaveRoomAtInvalid.
-        SceneManager.LoadSceneAsync("ShanLobby");
+        SceneManager.LoadSceneAsync(GameStatics.ShanLobbyScene);
     }
 
     public void OnLeaveRoomAtInvalid()
